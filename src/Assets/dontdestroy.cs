@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class dontdestroy : MonoBehaviour
+{
+    void Awake()
+    {
+        DontDestroyOnLoad(transform.gameObject);
+    }
+
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class MoveForward : MonoBehaviour
+{
+    public Transform trMovingObj;
+    public float objMovement = 0.1f;
+
+    void Update()
+    { 
+        if (Time.timeScale > 1)
+        {
+            trMovingObj.position = new Vector2(trMovingObj.position.x + objMovement, trMovingObj.position.y);
+        }
+    }
+}
