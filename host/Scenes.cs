@@ -21,6 +21,7 @@ namespace Host
         static readonly string[] followRobot = { "trPlayer", "em_player_tr", "player_tr", "targetCamera", "targetRecycler", "target" };
         static readonly string[] ownTransform = { "tr", "trCamera", "trRecycler", "trMovingObj" };
         static readonly Dictionary<Type, MonoBehaviour> scene = new Dictionary<Type, MonoBehaviour>();
+        static readonly Dictionary<string, GameObject> placed = new Dictionary<string, GameObject>();
         static GameObject prefabs;
 
         public static T Get<T>() where T : MonoBehaviour => Engine.FindAll<T>().FirstOrDefault(b => b.gameObject.activeInHierarchy);
@@ -50,6 +51,7 @@ namespace Host
         public static void Build(string name)
         {
             scene.Clear();
+            placed.Clear();
             using (Engine.Building())
             {
                 if (name == "Intro")
@@ -62,11 +64,14 @@ namespace Host
                 prefabs.SetActive(false);
                 var types = loadedFirst.Concat(GameBehaviours.Except(loadedFirst).Except(notInScene).OrderBy(t => t.Name)).ToList();
                 foreach (Type t in types) Add(t);
-                scene[typeof(Player)].gameObject.AddComponent<Rigidbody2D>();
+                Transform robot = scene[typeof(Player)].transform;
+                robot.gameObject.AddComponent<Rigidbody2D>();
                 scene[typeof(RobotRecycler)].tag = "RobotRecycler";
-                foreach (Type t in types) Wire(scene[t]);
-                var background = new GameObject("background");
-                Wire(background.AddComponent<ObjectFollow>());
+                Place<Magnet>(robot, "MagnetPhis", "Untagged");
+                Place<ObjectsDestroyer>(null, "total_destroyer", "Untagged");
+                Place<FlameHit>(robot, "flame_collider", "Untagged");
+                Place<ObjectFollow>(null, "background", "Untagged");
+                foreach (MonoBehaviour b in scene.Values.ToList()) Wire(b);
                 SceneValues();
             }
         }
@@ -123,14 +128,13 @@ namespace Host
                 return followRobot.Contains(name) ? robot : ownTransform.Contains(name) ? b.transform : Blank(b, name).transform;
             if (type == typeof(GameObject))
                 return name.StartsWith("self_") ? b.gameObject
-                    : name == "MagnetPhis" ? Placed<Magnet>(robot, name, "Untagged")
-                    : name == "total_destroyer" ? Placed<ObjectsDestroyer>(null, name, "Untagged")
+                    : placed.TryGetValue(name, out GameObject own) ? own
                     : name.EndsWith("Start") ? Room(name)
                     : Blank(b, name);
             if (!typeof(Component).IsAssignableFrom(type)) return null;
             if (name.StartsWith("self_") || name == "rigbodySelf" || name == "rigibody2D" || name == "playerCllider")
                 return b.GetComponent(type) ?? b.gameObject.AddComponent(type);
-            if (name == "flame_collider") return Placed<FlameHit>(robot, name, "Untagged").GetComponent<Collider2D>();
+            if (name == "flame_collider") return placed[name].GetComponent<Collider2D>();
             if (name == "sheeld_collider") return Part(robot, name, "Sheeld").AddComponent<Collider2D>();
             if (type == typeof(RectTransform)) return Part(b.transform, new GameObject(name, type)).transform;
             return Blank(b, name).AddComponent(type);
@@ -146,13 +150,13 @@ namespace Host
             return go;
         }
 
-        // A behaviour that sits on an object of its own, with the collider it is touched through.
-        static GameObject Placed<T>(Transform parent, string name, string tag) where T : MonoBehaviour
+        // A behaviour that sits on an object of the scene, with the collider it is touched through.
+        static void Place<T>(Transform parent, string name, string tag) where T : MonoBehaviour
         {
             GameObject go = Part(parent, name, tag);
             go.AddComponent<CircleCollider2D>();
-            Wire(go.AddComponent<T>());
-            return go;
+            scene[typeof(T)] = go.AddComponent<T>();
+            placed[name] = go;
         }
 
         static List<GameObject> PrefabList(string name)

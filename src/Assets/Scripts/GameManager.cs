@@ -924,6 +924,7 @@ public class GameManager : MonoBehaviour
         yield return new WaitForSecondsRealtime(time_step_pause);
         InfoGame_counter.text = "1".ToString();
         yield return new WaitForSecondsRealtime(time_step_pause);
+        Time.timeScale = 1f;
         if ((int)player.pDist > enemiesManager.L1_cost)
             Time.timeScale = 1.1f;
         if ((int)player.pDist > enemiesManager.L2_cost)
@@ -991,6 +992,7 @@ public class GameManager : MonoBehaviour
         yield return new WaitForSecondsRealtime(time_step_pause);
         InfoGame_counter.text = "1".ToString();
         yield return new WaitForSecondsRealtime(time_step_pause);
+        Time.timeScale = 1f;
         if ((int)player.pDist > enemiesManager.L1_cost)
             Time.timeScale = 1.1f;
         if ((int)player.pDist > enemiesManager.L2_cost)

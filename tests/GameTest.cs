@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using Host;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+// The engine stand-in is one process-wide loop: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    // Each test starts the game from empty PlayerPrefs of its own and drives it with the host's commands.
+    public abstract class GameTest : IDisposable
+    {
+        protected readonly StringWriter output = new StringWriter();
+        protected readonly string prefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+        readonly TextWriter console = Console.Out;
+        Commands commands;
+
+        protected GameTest()
+        {
+            Environment.SetEnvironmentVariable("GAME_PREFS", prefsFile);
+            Console.SetOut(output);
+            Store.AppStore.PayForTest(false);
+            Advertisement.ready = true;
+            Input.SetButton("Fire1", false);
+            UnityEngine.Random.InitState(7);
+        }
+
+        /// <summary>Starts the game as a player would, with these saved values.</summary>
+        protected void Start(params (string key, int value)[] saved)
+        {
+            PlayerPrefs.Reload();
+            PlayerPrefs.DeleteAll();
+            foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
+            // what the first start's intro leaves behind
+            if (PlayerPrefs.GetInt("first_run") == 1) PlayerPrefs.SetString("sysString", DateTime.Now.ToBinary().ToString());
+            PlayerPrefs.Save();
+            Restart();
+        }
+
+        /// <summary>A new start of the game that reads what was saved.</summary>
+        protected void Restart()
+        {
+            Scenes.Start();
+            commands = new Commands(output);
+        }
+
+        /// <summary>Starts past the first start's intro and tutorial and waits for the menu of the Game scene.</summary>
+        protected void StartInMenu(params (string key, int value)[] saved)
+        {
+            Start([("first_run", 1), ("learn_once_help", 1), .. saved]);
+            Do("wait 10");
+        }
+
+        protected void Do(params string[] lines)
+        {
+            foreach (string line in lines) commands.Run(line);
+        }
+
+        protected static T Get<T>() where T : MonoBehaviour => Scenes.Get<T>();
+
+        protected static string Text(string name) => Shown(name).GetComponent<UnityEngine.UI.Text>().text;
+
+        protected static GameObject Shown(string name)
+        {
+            foreach (GameObject go in Engine.Objects) if (go.name == name) return go;
+            throw new Xunit.Sdk.XunitException("no object " + name);
+        }
+
+        protected static bool Active(string name) => Shown(name).activeInHierarchy;
+
+        public void Dispose()
+        {
+            Console.SetOut(console);
+            File.Delete(prefsFile);
+            Assert.Equal(0, Engine.Errors);
+        }
+    }
+}
