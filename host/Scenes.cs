@@ -98,6 +98,9 @@ namespace Host
             robot.flame_collider.enabled = false;
             gameManager.MagnetPhis.SetActive(false);
             gameManager.total_destroyer.SetActive(false);
+            // the panels that the scene keeps hidden until the game shows them
+            foreach (GameObject panel in new[] { gameManager.second_life, gameManager.ResultTab, gameManager.pauseDialog, gameManager.restartDialog })
+                panel.SetActive(false);
         }
 
         static MonoBehaviour Add(Type type)

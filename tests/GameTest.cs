@@ -36,6 +36,7 @@ namespace Tests
             foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
             // what the first start's intro leaves behind
             if (PlayerPrefs.GetInt("first_run") == 1) PlayerPrefs.SetString("sysString", DateTime.Now.ToBinary().ToString());
+            if (PlayerPrefs.HasKey("battery")) PlayerPrefs.SetString("sysStringBattery", DateTime.Now.ToBinary().ToString());
             PlayerPrefs.Save();
             Restart();
         }

@@ -1,0 +1,291 @@
+using System.Linq;
+using Host;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+namespace Tests
+{
+    public class RunTests : GameTest
+    {
+        void StartRun(params (string key, int value)[] saved)
+        {
+            StartInMenu(saved);
+            Do("click MenuManager.SimulatorStart", "wait 5");
+        }
+
+        [Fact] // J3
+        public void StartingARunSpendsABatteryAndStartsTheWorld()
+        {
+            StartRun();
+            Assert.Equal(4, PlayerPrefs.GetInt("battery"));
+            Assert.Equal(1000, (int)Get<LevelManager>().dist_task);
+            Assert.True(Get<GameManager>().GameStart);
+            Assert.True(Active("Game_UI"));
+            Assert.False(Get<RobotRecycler>().stopChase);
+            Assert.Contains(Scenes.Spawned, o => o.CompareTag("Drone"));
+            Assert.Contains(Scenes.Spawned, o => o.name.StartsWith("ForestStart"));
+        }
+
+        [Fact] // J3: no battery
+        public void WithNoBatteryTheBatteryMenuAndItsHelpOpenInstead()
+        {
+            StartInMenu(("firstTimeStart", 1), ("battery", 0));
+            Get<PowerManager>().battery = 0;
+            Do("click MenuManager.SimulatorStart", "wait 5");
+            Assert.True(Active("battery_help"));
+            Assert.True(Get<PowerManager>().open_battery_anim.GetBool("isOn"));
+            Assert.False(Get<GameManager>().GameStart);
+        }
+
+        [Fact] // J4
+        public void TheFirstRunTeachesInSteps()
+        {
+            Start(("first_run", 1));
+            Do("wait 10", "click MenuManager.SimulatorStart", "wait 7");
+            var game = Get<GameManager>();
+            Assert.Equal("TRY TO FLY", Text("task_text"));
+            Assert.True(Time.timeScale < 0.001f);
+            Do("wait 4");
+            Assert.Equal("5", Text("InfoGame_counter"));
+            Do("click GameManager.resumeInfoPause", "wait 5");
+            Assert.Equal(1f, Time.timeScale);
+            Do("wait 7");
+            Assert.Equal("PICK UP 70 COINS", Text("task_text"));
+            Do("click GameManager.resumeInfoPause", "wait 5", "touch CoinsBig", "touch CoinsBig", "touch CoinsBig", "wait 3");
+            Assert.Equal("PICK UP POWER UP", Text("task_text"));
+            Do("click GameManager.resumeInfoPause", "wait 5", "touch Rage", "wait 3");
+            Assert.Equal("RUN USING POWER UP", Text("task_text"));
+            Do("click GameManager.resumeInfoPause", "wait 30");
+            Assert.Equal("ENJOY RUN", Text("task_text"));
+            Do("click GameManager.resumeInfoPause", "wait 10");
+            Assert.True(game.learn_once_help);
+            Assert.Equal(1, PlayerPrefs.GetInt("learn_once_help"));
+            Assert.Equal(1, PlayerPrefs.GetInt("first_run"));
+        }
+
+        [Fact] // J5
+        public void TheRobotRunsFliesAndTheWorldSpeedsUp()
+        {
+            StartRun();
+            var robot = Get<Player>();
+            float x = robot.transform.position.x;
+            Do("hold", "wait 0.5");
+            Assert.True(robot.rigibody2D.velocity.y > 0);
+            Assert.True(Get<GameManager>().BoostOn);
+            Do("release", "wait 40");
+            Assert.True(robot.pDist > 400);
+            Assert.True(int.Parse(Text("distLabel").Split('|')[0]) > 400);
+            Assert.True(robot.dist_fill.offsetMax.x > -300);
+            Assert.Equal(1.1f, Time.timeScale);
+            Assert.Contains(Scenes.Spawned, o => o.name.StartsWith("room_") && o.transform.position.x > robot.transform.position.x);
+            Assert.True(Get<MainCamera>().transform.position.x > x);
+            Assert.True((Get<Companion>().transform.position - robot.transform.position).magnitude < 3);
+            Assert.True(Get<RobotRecycler>().transform.position.x > -31);
+            Assert.True(Active("speed_up"));
+        }
+
+        [Fact] // J6
+        public void PickUpsCountCoinsAndStartAPowerUp()
+        {
+            StartRun();
+            var robot = Get<Player>();
+            Do("touch Coins");
+            Assert.Equal(1, (int)robot.pCoins);
+            Do("touch CoinsBig");
+            Assert.Equal(25, (int)robot.pCoins);
+            Assert.Equal("25|100", Text("coinsLabel"));
+            Do("touch Rage", "wait 1.5");
+            Assert.Equal(1, (int)robot.powerUp_count);
+            Assert.True(robot.rage && robot.powerInAction);
+            Assert.True(robot.sheeldOn);
+            Do("wait 30");
+            Assert.False(robot.powerInAction);
+        }
+
+        [Fact] // J6: the magnet pulls the coins that enter its field
+        public void TheMagnetPullsCoins()
+        {
+            StartRun();
+            var game = Get<GameManager>();
+            game.magnet_on = true;
+            game.MagnetPhis.SetActive(true);
+            var coin = new GameObject("coin") { tag = "Coins" };
+            coin.transform.position = Get<Player>().transform.position + new Vector3(8, 5, 0);
+            Scenes.Touch(game.MagnetPhis.GetComponent<Collider2D>(), coin.AddComponent<Collider2D>());
+            Do("wait 0.5");
+            Assert.True((coin.transform.position - Get<Player>().transform.position).magnitude < 1);
+        }
+
+        [Fact] // J7
+        public void ALaserStopsTheEngineWhichRestartsUnderABlinkingShield()
+        {
+            StartRun();
+            var robot = Get<Player>();
+            Do("touch Drone");
+            Assert.True(robot.animator.GetBool("dead"));
+            Assert.False(Get<GameManager>().GameStart);
+            Do("wait 4");
+            Assert.True(Get<GameManager>().GameStart);
+            Assert.True(robot.sheeld_collider.enabled);
+            Do("wait 6");
+            Assert.False(robot.gotHit);
+            Assert.False(robot.sheeld_collider.enabled);
+        }
+
+        [Fact] // J7: flame, shield, recycler
+        public void FlameRewardsShieldExplodesAndTheRecyclerEndsTheRun()
+        {
+            StartRun();
+            var robot = Get<Player>();
+            Do("hold", "wait 0.1", "touch Drone");
+            Assert.Equal(10, (int)robot.pCoins);
+            Do("release", "wait 5");
+            GameObject drone = Scenes.Spawned.First(o => o.CompareTag("Drone"));
+            robot.sheeld_collider.enabled = true;
+            Scenes.Touch(robot.sheeld_collider, drone.GetComponent<Collider2D>());
+            Do("wait 1");
+            Assert.True(drone == null);
+            robot.sheeld_collider.enabled = false;
+            Do("touch RobotRecycler", "wait 3");
+            Assert.True(robot.dead);
+            Assert.False(Get<GameManager>().GameStart);
+        }
+
+        [Fact] // J8
+        public void PauseFreezesTimeAndResumeRestoresIt()
+        {
+            StartRun();
+            Do("click GameManager.PauseGame", "wait 2");
+            Assert.True(Active("pauseDialog"));
+            Assert.True(Time.timeScale < 0.001f);
+            Do("click GameManager.ResumeGame", "wait 4");
+            Assert.True(Time.timeScale < 0.001f);
+            Do("wait 1.1");
+            Assert.Equal(1f, Time.timeScale);
+            Do("click GameManager.ExitToMenu", "wait 3");
+            Assert.True(Get<Player>().dead);
+            Assert.True(Active("ResultTab"));
+        }
+
+        [Fact] // J9
+        public void ALostRunCanGoOnForCoins()
+        {
+            StartRun(("coinsCo", 800));
+            Do("touch RobotRecycler", "wait 3");
+            var game = Get<GameManager>();
+            Assert.True(Active("second_life"));
+            Assert.True(game.continue_pay.interactable && game.continue_ads.interactable);
+            Do("click GameManager.PayToRun", "wait 2");
+            Assert.Equal(300, (int)Get<CloudVariables>().coinsCo);
+            Assert.False(Active("second_life"));
+            Assert.False(Get<Player>().dead);
+            Do("wait 5");
+            Assert.True(game.GameStart);
+        }
+
+        [Fact] // J9: continuing after an ad, closing, the timer
+        public void SecondLifeByAdOrClosedByHandOrTimer()
+        {
+            StartRun();
+            Do("touch RobotRecycler", "wait 3");
+            Assert.False(Get<GameManager>().continue_pay.interactable);
+            Do("click GameManager.AdsToRun", "wait 3");
+            Assert.Contains("ad shown", output.ToString());
+            Assert.False(Get<Player>().dead);
+            Do("wait 6", "touch RobotRecycler", "wait 3");
+            Assert.False(Active("second_life"));
+            Assert.True(Active("ResultTab"));
+
+            StartRun();
+            Do("touch RobotRecycler", "wait 3", "click GameManager.SecondLifeClose", "wait 0.1");
+            Assert.True(Active("ResultTab"));
+
+            StartRun();
+            Do("touch RobotRecycler", "wait 3");
+            Assert.True(Active("second_life"));
+            Do("wait 10.1");
+            Assert.False(Active("second_life"));
+            Assert.True(Active("ResultTab"));
+
+            StartRun();
+            Advertisement.ready = false;
+            Do("touch RobotRecycler", "wait 3");
+            Assert.False(Active("second_life"));
+            Assert.True(Active("ResultTab"));
+        }
+
+        [Fact] // J10
+        public void MeetingTheTasksWinsTheLevel()
+        {
+            StartRun();
+            Do("click GameManager.EndLevelWinTest", "wait 4");
+            var cloud = Get<CloudVariables>();
+            Assert.Equal(1, (int)cloud.levelCo);
+            Assert.True(cloud.head05CoGift);
+            Assert.Equal(500, (int)cloud.coinsCo);
+            Assert.Contains("analytics Level_1 distance=1000 coins=100 power_up=1", output.ToString());
+            Do("wait 4");
+            Assert.True(Active("ResultTab"));
+            Assert.Equal("1", Text("LevelIconMenu_text"));
+        }
+
+        [Fact] // J10: a run that meets the tasks wins by itself
+        public void LevelTaskThresholds()
+        {
+            StartRun();
+            var robot = Get<Player>();
+            robot.pCoins = 99;
+            robot.powerUp_count = 1;
+            robot.pDist = 1000;
+            Get<GameManager>().UpdateLevelCheck();
+            Assert.False(Get<GameManager>().level_is_done);
+            robot.pCoins = 100;
+            Get<GameManager>().UpdateLevelCheck();
+            Assert.True(Get<GameManager>().level_is_done);
+        }
+
+        [Fact] // J11
+        public void EndOfRunBanksTheCoinsAndReturnsToTheMenu()
+        {
+            StartRun(("coinsCo", 50), ("distCo", 10));
+            Do("touch CoinsBig", "wait 5", "touch RobotRecycler", "wait 3", "click GameManager.SecondLifeClose", "wait 2");
+            Assert.Equal("24", Text("coinsaAchieved"));
+            int dist = Get<Player>().pDist;
+            Do("click GameManager.EndCalculation", "wait 8");
+            var cloud = Get<CloudVariables>();
+            Assert.Equal(74, (int)cloud.coinsCo);
+            Assert.Equal(dist, (int)cloud.distCo);
+            Assert.Equal(1, PlayerPrefs.GetInt("totalTimes"));
+            Assert.Equal(24, PlayerPrefs.GetInt("totalCoins"));
+            Assert.True(Active("Menu_UI"));
+            Assert.False(Active("Game_UI"));
+            Assert.Equal(0, (int)Get<Player>().pDist);
+            Assert.True(Get<MenuManager>().EndlessRunStart.interactable);
+        }
+
+        [Fact] // J30
+        public void WorldPiecesMoveFollowClearAndWake()
+        {
+            StartRun();
+            GameObject drone = Scenes.Spawned.First(o => o.CompareTag("Drone"));
+            Assert.False(drone.GetComponent<Rigidbody2D>().isKinematic);
+            GameObject room = Scenes.Spawned.First(o => o.name.StartsWith("ForestStart"));
+            Vector3 roomAt = room.transform.position, droneAt = drone.transform.position;
+            Do("wait 1");
+            Assert.Equal(roomAt.x, room.transform.position.x);
+            Time.timeScale = 1.2f;
+            Do("wait 0.1");
+            Assert.True(room.transform.position.x > roomAt.x);
+            Assert.True(drone.transform.position.y != droneAt.y);
+            Assert.Equal(Get<Player>().transform.position.x, Get<ObjectFollow>().transform.position.x, 1);
+            foreach (Transform coin in room.transform) if (coin.name != "boundary") Object.Destroy(coin.gameObject);
+            Do("wait 1.1");
+            Assert.True(room == null);
+            Assert.NotNull(Get<dontdestroy>());
+            Do("touch RobotRecycler", "wait 3", "click GameManager.SecondLifeClose", "click GameManager.EndCalculation", "wait 3.5");
+            Assert.True(drone == null);
+            Assert.DoesNotContain(Scenes.Spawned, o => o.CompareTag("Drone"));
+        }
+    }
+}
