@@ -1,0 +1,315 @@
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class MenuTests : GameTest
+    {
+        CloudVariables Cloud => Get<CloudVariables>();
+        PowerManager Power => Get<PowerManager>();
+        MenuManager Menu => Get<MenuManager>();
+
+        [Fact] // J12
+        public void MainMenuOpensAndItsBankLabelsCountUpToTheSavedValues()
+        {
+            StartInMenu(("coinsCo", 700), ("distCo", 1500));
+            Do("click MenuManager.main_menu_ON", "wait 1");
+            Assert.Equal("MENU_PANEL_ON", Menu.main_menu_anim.state);
+            Assert.Equal("", Text("coinsBankLabel"));
+            Do("wait 5");
+            Assert.Equal("700", Text("coinsBankLabel"));
+            Assert.Equal("1500", Text("distBankLabel"));
+            Assert.True(Menu.close_menu_btn.interactable);
+            Do("click MenuManager.main_menu_OFF", "wait 2");
+            Assert.Equal("MENU_PANEL_OFF", Menu.main_menu_anim.state);
+            Assert.True(Menu.EndlessRunStart.interactable);
+            Assert.False(Menu.playButton.GetBool("isHidden"));
+        }
+
+        [Fact] // J13
+        public void GarageShowsPricesOfPartsNotOwnedOrSelectsOwnedRobots()
+        {
+            StartInMenu(("head02Co", 1));
+            Do("click MenuManager.OpenProfile", "wait 1");
+            Assert.True(Active("DlgProfile"));
+            Do("click MenuManager.factory_class_02");
+            Assert.Equal("OLD FIREBOT", Text("factory_name"));
+            Assert.Equal((Get<StoreManager>().body_02_price + Get<StoreManager>().wheel_02_price).ToString(), Text("factory_price"));
+            Assert.True(Menu.BuyRobot.interactable);
+            Do("click MenuManager.factory_class_01");
+            Assert.Equal("OWNED", Text("factory_price"));
+            Assert.Equal(101, (int)Get<StoreManager>().headDefIndex);
+            Do("click MenuManager.ScrDrone", "click MenuManager.factory_class_D_02");
+            Assert.Equal("GIFT L5", Text("factory_price_D"));
+            Do("click MenuManager.CloseProfile", "wait 1");
+            Assert.False(Active("DlgProfile"));
+        }
+
+        [Fact] // J13: class pages locked by level
+        public void ClassPagesAreLockedBelowTheirLevel()
+        {
+            StartInMenu(("levelCo", 3));
+            Do("click MenuManager.OpenProfile", "click MenuManager.open_tuned_class");
+            Assert.True(Active("tuned_lock"));
+            Do("click MenuManager.open_galaxy_class");
+            Assert.True(Active("galaxy_lock"));
+            Cloud.levelCo = 9;
+            Do("click MenuManager.open_tuned_class");
+            Assert.False(Active("tuned_lock"));
+            Do("click MenuManager.open_galaxy_class");
+            Assert.False(Active("galaxy_lock"));
+        }
+
+        [Fact] // J14
+        public void BuyingARobotTakesItsPriceAndOwnsItsParts()
+        {
+            StartInMenu(("coinsCo", 10));
+            Do("click MenuManager.OpenProfile", "click MenuManager.factory_class_02", "click MenuManager.BuyMyRobot", "wait 0.1");
+            Assert.True(Active("insufficient_balance"));
+            Assert.Equal(10, (int)Cloud.coinsCo);
+            Cloud.coinsCo = 1000;
+            Do("click MenuManager.BuyMyRobot", "wait 1");
+            Assert.Equal(1000 - 20 - Get<StoreManager>().body_02_price - Get<StoreManager>().wheel_02_price, (int)Cloud.coinsCo);
+            Assert.True(Cloud.head02Co && Cloud.body02Co && Cloud.wheel02Co);
+            Assert.Equal(102, (int)Get<StoreManager>().headDefIndex);
+            Assert.True(Active("dmap_fb_f"));
+            Assert.Equal("2", Text("power_points_text"));
+        }
+
+        [Fact] // J15
+        public void ExpertModeMixesPartsOfOneColour()
+        {
+            StartInMenu();
+            Do("click MenuManager.OpenProfile", "click MenuManager.factory_class_01", "click MenuManager.ScrExpert");
+            Assert.True(Active("scr_expert"));
+            Assert.False(Menu.iteam_1.interactable);
+            Do("click MenuManager.Iteam_4_run", "click MenuManager.Btn_check");
+            Assert.Equal(108, (int)Get<StoreManager>().headDefIndex);
+            Assert.False(Menu.iteam_4.interactable);
+            Assert.True(Menu.iteam_1.interactable);
+        }
+
+        [Fact] // J16
+        public void PowerPointsAreAssignedWithinLimitsAndReset()
+        {
+            StartInMenu(("head03Co", 1), ("body03Co", 1), ("wheel03Co", 1), ("comp01Co", 1));
+            Assert.Equal(4, (int)Power.power_points);
+            Do("click PowerManager.assignSheeld", "click PowerManager.assignRoket");
+            Assert.Equal(2, (int)Power.power_points);
+            Assert.Equal("13", Text("sheeld_data"));
+            Assert.Equal(7f, (float)Get<GameManager>().RoketTimer);
+            Do("click PowerManager.openResetPoints", "click PowerManager.resetPowerPoints");
+            Assert.Equal(4, (int)Power.power_points);
+            Assert.False(Active("cancel_power"));
+            Do("click PowerManager.OpenStats");
+            Assert.Equal("power_data_on", Power.powerMenuAnim.clip);
+        }
+
+        [Fact] // J16: the limit
+        public void AssigningPastTheLimitWarnsAndGivesThePointBack()
+        {
+            StartInMenu(("assigned_roket", 8), ("head07Co", 1), ("body07Co", 1), ("wheel07Co", 1), ("head14Co", 1), ("body14Co", 1), ("wheel14Co", 1));
+            Assert.Equal(2, (int)Power.power_points);
+            Do("click PowerManager.assignRoket");
+            Assert.Equal(2, (int)Power.power_points);
+            Assert.Contains("isOn", Power.limit_roket_warn.Triggers);
+            Assert.Equal(14f, (float)Get<GameManager>().RoketTimer);
+        }
+
+        [Fact] // J17
+        public void BatteriesAreBoughtEarnedAndFullAtTen()
+        {
+            StartInMenu(("coinsCo", 3000), ("firstTimeStart", 1), ("battery", 5));
+            Do("click PowerManager.OpenBatteryMenu");
+            Assert.True(Power.open_battery_anim.GetBool("isOn"));
+            Do("click PowerManager.BatteryBuy");
+            Assert.Equal(10, (int)Power.battery);
+            Assert.Equal(500, (int)Cloud.coinsCo);
+            Assert.False(Power.battery_buy.interactable);
+            Do("click PowerManager.BatteryBuy", "wait 0.1");
+            Assert.True(Active("insufficient_balance"));
+            Power.battery = 3;
+            Do("click PowerManager.BatteryAds", "wait 3");
+            Assert.Equal(4, (int)Power.battery);
+            Assert.True(Power.once_battery_ads);
+            Do("click PowerManager.BatteryInviteSuccess", "wait 3");
+            Assert.Equal(6, (int)Power.battery);
+            Do("click PowerManager.CloseBatteryMenu");
+            Assert.False(Power.open_battery_anim.GetBool("isOn"));
+        }
+
+        [Fact] // J17: one battery back each wait time
+        public void BatteriesRechargeOneEachWaitTime()
+        {
+            StartInMenu(("firstTimeStart", 1), ("battery", 2));
+            PlayerPrefs.SetString("sysStringBattery", System.DateTime.Now.AddMinutes(-70).ToBinary().ToString());
+            Power.UpdateBatteriesCount();
+            Assert.Equal(4, (int)Power.battery);
+            Assert.Equal(20, (int)Power.rage_recharge_minutes);
+            Do("wait 2");
+            Assert.Equal("19", Text("rage_minutes"));
+            Assert.Equal("58", Text("rage_seconds"));
+            PlayerPrefs.SetString("sysStringBattery", System.DateTime.Now.AddMinutes(-300).ToBinary().ToString());
+            Power.UpdateBatteriesCount();
+            Assert.Equal(5, (int)Power.battery);
+        }
+
+        [Fact] // J18
+        public void BalanceDialogGivesCoinsAfterAnAdOnce()
+        {
+            StartInMenu(("coinsCo", 40));
+            Do("click PowerManager.InsufficientBalanceOpen");
+            Assert.Equal("40", Text("balance_money"));
+            Assert.True(Power.balance_ads.interactable);
+            Do("click PowerManager.BalanceAds", "wait 3");
+            Assert.Equal(540, (int)Cloud.coinsCo);
+            Assert.False(Power.balance_ads.interactable);
+            Do("click PowerManager.InsufficientBalanceClose", "wait 0.5");
+            Assert.False(Active("insufficient_balance"));
+        }
+
+        [Fact] // J20
+        public void DailyTasksCountTheDayAndRewardOnce()
+        {
+            var today = System.DateTime.Now;
+            StartInMenu(("daily_day", today.Day), ("daily_month", today.Month), ("daily_year", today.Year),
+                ("totalTimes", 5), ("totalMeters", 4600), ("totalCoins", 900));
+            Do("click MenuManager.OpenDaily", "wait 3");
+            Assert.True(Active("daily_star_1") && Active("daily_star_2"));
+            Assert.False(Active("daily_star_3"));
+            Assert.Equal("900", Text("daily_coins_txt"));
+            Assert.False(Active("reward_btn"));
+            Get<GameManager>().totalCoins = 1000;
+            Do("click MenuManager.OpenDaily", "wait 3");
+            Assert.True(Active("reward_btn"));
+            Do("click PowerManager.GetDailyReward", "wait 1");
+            Assert.Equal(1500, (int)Cloud.coinsCo);
+            Assert.True(Power.get_daily_reward_once);
+            Do("click MenuManager.CloseDaily", "wait 1");
+            Assert.False(Active("DlgDaily"));
+        }
+
+        [Fact] // J20: a new day starts from zero
+        public void ANewDayStartsFromZero()
+        {
+            StartInMenu(("daily_day", 1), ("daily_month", 1), ("daily_year", 2000), ("totalTimes", 5), ("get_daily_reward_once", 1));
+            Assert.Equal(0, (int)Get<GameManager>().totalTimes);
+            Assert.False(Power.get_daily_reward_once);
+            Assert.Equal(System.DateTime.Now.Day, PlayerPrefs.GetInt("daily_day"));
+        }
+
+        [Fact] // J21
+        public void LevelScreensShowTheLevelTasksAndDomination()
+        {
+            StartInMenu(("levelCo", 2), ("head03Co", 1), ("body03Co", 1), ("wheel03Co", 1));
+            Do("click MenuManager.OpenLevel", "click MenuManager.Level");
+            Assert.Equal("1500", Text("task_1_PR"));
+            Assert.Equal("200", Text("task_2_PR"));
+            Assert.Equal("2", Text("LevelIcon_text"));
+            Do("click MenuManager.CloseLevel", "click MenuManager.OpenDominationMap");
+            Assert.True(Active("domination_map") && Active("dmap_mt_f"));
+            Assert.False(Active("dmap_fb_f"));
+            Do("click MenuManager.CloseDominationMap", "wait 1", "click MenuManager.OpenReadMe");
+            Assert.False(Active("domination_map"));
+        }
+
+        [Fact] // J22, J23
+        public void StoreAndSettingsScreens()
+        {
+            StartInMenu();
+            Do("click MenuManager.OpenStore");
+            Assert.True(Active("DlgStore"));
+            Do("click MenuManager.ScrPrize_ST");
+            Assert.True(Active("scr_prize"));
+            Do("click MenuManager.ScrBuyMoney_ST");
+            Assert.False(Active("scr_prize"));
+            Do("click MenuManager.CloseStore", "wait 1", "click MenuManager.OpenSettings");
+            Assert.True(Active("DlgSettings"));
+            Menu.SoundOff.isOn = true;
+            Do("click MenuManager.SoundOffToggle");
+            Assert.Equal(0f, AudioListener.volume);
+            Menu.SoundOff.isOn = false;
+            Do("click MenuManager.SoundOffToggle", "click MenuManager.CloseSettings", "wait 1");
+            Assert.Equal(1f, AudioListener.volume);
+            Assert.False(Active("DlgSettings"));
+        }
+
+        [Fact] // J24
+        public void ResetWipesProgressAndReloadsTheGameScene()
+        {
+            StartInMenu(("coinsCo", 900), ("levelCo", 5));
+            Do("click MenuManager.reset_dlg_open", "click MenuManager.reset", "wait 2.1");
+            Assert.Equal(0, (int)Get<CloudVariables>().coinsCo);
+            Assert.Equal(0, (int)Get<CloudVariables>().levelCo);
+            Assert.False(Get<NotificationsManager>().first_run);
+        }
+
+        [Fact] // J25
+        public void SharesOpenTheirPageAndPayOnceRemembered()
+        {
+            StartInMenu();
+            Do("click MenuManager.Twitter", "click MenuManager.instagram_post", "wait 1");
+            Assert.Contains("open URL https://twitter.com/drasalix", output.ToString());
+            Assert.Contains("open URL https://www.instagram.com/drasalix/", output.ToString());
+            Assert.Equal(500, (int)Cloud.coinsCo);
+            Assert.False(Menu.instagram_share.interactable);
+            Do("quit");
+            Restart();
+            Do("wait 10");
+            Assert.False(Menu.instagram_share.interactable);
+            Assert.True(Menu.twitter_share.interactable);
+        }
+
+        [Fact] // J26
+        public void ALevelUpsNoticeWaitsInThePrizeBox()
+        {
+            StartInMenu(("levelCo", 1));
+            Assert.True(Active("prize_box"));
+            Do("click NotificationsManager.CheckNotifications", "wait 5");
+            Assert.True(Active("WL1"));
+            Assert.True(Active("coins_fall"));
+            Do("click NotificationsManager.FirstMoney", "wait 3");
+            Assert.Equal(5000, (int)Cloud.coinsCo);
+            Do("click NotificationsManager.all_close", "wait 1");
+            Assert.False(Active("WL1") || Active("prize_box"));
+            Assert.Equal(1, PlayerPrefs.GetInt("WL1_has_played"));
+        }
+
+        [Fact] // J27
+        public void MenuTutorialFollowsThePlayerAndEndsWithFireworks()
+        {
+            StartInMenu();
+            Do("click NotificationsManager.tutorial_start", "click MenuManager.main_menu_ON");
+            Assert.True(Active("tutor_s1"));
+            Do("click MenuManager.OpenProfile");
+            Assert.True(Active("tutor_s2"));
+            Do("click MenuManager.factory_class_02");
+            Assert.True(Active("tutor_s3"));
+            Do("click NotificationsManager.tutorial_done_close", "wait 1");
+            Assert.True(Active("fireworks_1"));
+            Do("wait 4");
+            Assert.False(Active("fireworks_1"));
+        }
+
+        [Fact] // J28
+        public void FacebookPanelsOpenAndClose()
+        {
+            StartInMenu();
+            Do("click FBMenu.OpenFbLeaderboard");
+            Assert.True(Active("FB_leaderboard_obj") && Active("FB_lockscreen"));
+            Do("click FBMenu.CloseFbLeaderboard", "wait 0.5", "click FBMenu.OpenFbInvite");
+            Assert.False(Active("FB_leaderboard_obj"));
+            Assert.True(Active("FB_invite_obj"));
+        }
+
+        [Fact] // J31
+        public void DeveloperShortcuts()
+        {
+            StartInMenu();
+            Do("click MenuManager.AddMoneyTEST", "click PowerManager.TestAddBattery", "click LevelManager.LevelTest");
+            Assert.Equal(75000, (int)Cloud.coinsCo);
+            Assert.Equal(10, (int)Power.battery);
+            Assert.Equal(12, (int)Cloud.levelCo);
+        }
+    }
+}
