@@ -207,8 +207,6 @@ namespace Host
             return drone;
         }
 
-        static bool IsPrefab(GameObject go) => go.transform.root.gameObject == prefabs;
-
         /// <summary>The objects that the game made from prefabs and that are in play.</summary>
         public static IEnumerable<GameObject> Spawned =>
             Engine.Objects.Where(o => o.activeInHierarchy && o.transform.root.gameObject.name.EndsWith("(Clone)"));
@@ -220,7 +218,7 @@ namespace Host
             ObjectsDestroyer destroyer = Get<ObjectsDestroyer>();
             if (destroyer == null) return;
             var own = destroyer.GetComponent<Collider2D>();
-            foreach (GameObject piece in Spawned.Where(o => o.transform.parent == null && !IsPrefab(o)).ToList())
+            foreach (GameObject piece in Spawned.Where(o => o.transform.parent == null).ToList())
                 if ((piece.transform.position - destroyer.transform.position).magnitude < 500 && piece.GetComponent<Collider2D>() is Collider2D other)
                     Touch(own, other);
         }

@@ -47,16 +47,12 @@ namespace UnityEngine
         public override string ToString() => $"{GetType().Name}{(enabled ? "" : " (disabled)")}";
     }
 
-    public class CircleCollider2D : Collider2D
-    {
-        public float radius = 0.5f;
-    }
+    public class CircleCollider2D : Collider2D { }
 
     public struct LayerMask
     {
         public int value;
         public static implicit operator int(LayerMask mask) => mask.value;
-        public static implicit operator LayerMask(int value) => new LayerMask { value = value };
     }
 
     public static class Physics2D

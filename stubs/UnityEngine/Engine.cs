@@ -241,12 +241,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Lets that much real time pass, frame by frame.</summary>
-        public static void Run(float seconds, float dt = 0.02f)
-        {
-            for (float t = 0; t < seconds - 1e-4f; t += dt) Step(dt);
-        }
-
         internal static void LoadScene(string name) => sceneToLoad = name;
 
         /// <summary>Destroys every object, kept ones too, and sets the clocks back to zero.</summary>
