@@ -67,10 +67,10 @@ namespace Host
                 Transform robot = scene[typeof(Player)].transform;
                 robot.gameObject.AddComponent<Rigidbody2D>();
                 scene[typeof(RobotRecycler)].tag = "RobotRecycler";
-                Place<Magnet>(robot, "MagnetPhis", "Untagged");
-                Place<ObjectsDestroyer>(null, "total_destroyer", "Untagged");
-                Place<FlameHit>(robot, "flame_collider", "Untagged");
-                Place<ObjectFollow>(null, "background", "Untagged");
+                Place<Magnet>(robot, "MagnetPhis");
+                Place<ObjectsDestroyer>(null, "total_destroyer");
+                Place<FlameHit>(robot, "flame_collider");
+                Place<ObjectFollow>(null, "background");
                 foreach (MonoBehaviour b in scene.Values.ToList()) Wire(b);
                 SceneValues();
             }
@@ -154,9 +154,9 @@ namespace Host
         }
 
         // A behaviour that sits on an object of the scene, with the collider it is touched through.
-        static void Place<T>(Transform parent, string name, string tag) where T : MonoBehaviour
+        static void Place<T>(Transform parent, string name) where T : MonoBehaviour
         {
-            GameObject go = Part(parent, name, tag);
+            GameObject go = Part(parent, name, "Untagged");
             go.AddComponent<CircleCollider2D>();
             scene[typeof(T)] = go.AddComponent<T>();
             placed[name] = go;

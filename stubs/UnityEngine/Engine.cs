@@ -143,17 +143,27 @@ namespace UnityEngine
 
         static bool Live(MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
 
+        static readonly Dictionary<(Type, string, bool), MethodInfo> messages = new Dictionary<(Type, string, bool), MethodInfo>();
+
         /// <summary>Calls a message by name at any access level, as Unity does; null when there is none.</summary>
         public static object Call(MonoBehaviour b, string methodName, object value)
         {
-            for (Type t = b.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            var key = (b.GetType(), methodName, value is null);
+            if (!messages.TryGetValue(key, out MethodInfo m)) messages[key] = m = Find(key.Item1, methodName, value is null ? 0 : 1);
+            if (m is null) return null;
+            try { return m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { value }); }
+            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); return null; }
+        }
+
+        // The nearest declaration of that name, taking no argument or one, the given count first.
+        static MethodInfo Find(Type type, string methodName, int arguments)
+        {
+            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
                 MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .Where(x => x.Name == methodName && x.GetParameters().Length <= 1)
-                    .OrderByDescending(x => x.GetParameters().Length == (value is null ? 0 : 1)).FirstOrDefault();
-                if (m is null) continue;
-                try { return m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { value }); }
-                catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+                    .OrderByDescending(x => x.GetParameters().Length == arguments).FirstOrDefault();
+                if (m != null) return m;
             }
             return null;
         }
