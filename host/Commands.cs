@@ -10,7 +10,8 @@ namespace Host
 {
     public class Commands
     {
-        // The app store's callbacks: they credit a paid purchase, so the store is asked first.
+        // The app store's callbacks: they credit a paid purchase, so the store is asked first. Facebook's
+        // answer to an invite (PowerManager.BatteryInviteSuccess) needs someone signed in.
         static readonly string[] purchases =
         {
             "MenuManager.onMarketPurchase", "MenuManager.AddMoney10000", "MenuManager.AddMoney25000", "MenuManager.AddMoney75000",
@@ -54,7 +55,9 @@ namespace Host
             MethodInfo method = type?.GetMethod(parts[1], BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes);
             var target = type == null ? null : Engine.FindAll<MonoBehaviour>().FirstOrDefault(b => type.IsInstanceOfType(b) && b.gameObject.activeInHierarchy);
             if (method == null || target == null) { output.WriteLine("no button " + handler); return; }
+            if (!Scenes.Press(target, handler, out string off)) { output.WriteLine($"button {off} is off"); return; }
             if (purchases.Contains(handler) && !Store.AppStore.Purchase(handler)) { output.WriteLine("purchase not paid"); return; }
+            if (handler == "PowerManager.BatteryInviteSuccess" && !Facebook.Unity.FB.IsLoggedIn) { output.WriteLine("invite not sent"); return; }
             Engine.Safe(target, method.Name, () => method.Invoke(target, null));
         }
 

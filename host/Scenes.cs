@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Host
 {
@@ -98,10 +99,101 @@ namespace Host
             robot.flame_collider.enabled = false;
             gameManager.MagnetPhis.SetActive(false);
             gameManager.total_destroyer.SetActive(false);
-            // the panels that the scene keeps hidden until the game shows them
-            foreach (GameObject panel in new[] { gameManager.second_life, gameManager.ResultTab, gameManager.pauseDialog, gameManager.restartDialog })
-                panel.SetActive(false);
         }
+
+        // The placeholders that the scene shows from the start: those that a start shows without the
+        // player asking, and those that the code never shows or hides. Every other placeholder is one
+        // that the code shows on demand with SetActive(true) (dialogs, notices, marks, locks, effects,
+        // tutorial cards and steps, stars, the reward button), and it starts hidden.
+        static readonly string[] shownAtStart =
+        {
+            "did_you_know", "Menu_UI", "task_text_object", "extra_menu", "start_noise", "ZZZ_sleep", "vendor_store",
+            "rrm_logo_obj", "exit_pause_menu", "Extra_menu_obj", "MainMenu_obj", "scr_buy_money", "old_reward_icon", "own_D_01",
+            "first_run_obj", "point_to_menu", "vendor_pad_music", "btn_obj_robot", "btn_obj_companion", "btn_obj_buy_money", "lightPos"
+        };
+
+        static GameObject Placeholder(MonoBehaviour owner, string name)
+        {
+            GameObject go = Blank(owner, name);
+            go.SetActive(shownAtStart.Contains(name));
+            return go;
+        }
+
+        // The scene's buttons that the code switches (interactable or SetActive): a handler, the field
+        // of its button (of several, any one that can be pressed will do), and the panel that it sits
+        // in or the lock over it.
+        static readonly Dictionary<string, string> bindings = Bindings();
+
+        static Dictionary<string, string> Bindings()
+        {
+            var bindings = new Dictionary<string, string>
+            {
+                ["MenuManager.SimulatorStart"] = "EndlessRunStart",
+                ["GameManager.PauseGame"] = "pauseBTN",
+                ["GameManager.PayToRun"] = "continue_pay in second_life",
+                ["GameManager.AdsToRun"] = "continue_ads in second_life",
+                ["GameManager.SecondLifeClose"] = "close_second_life in second_life",
+                ["GameManager.resumeInfoPause"] = "learn_0_btn,learn_1_btn,learn_2_btn,learn_3_btn,learn_4_btn",
+                ["NotificationsManager.OpenMessageIntro"] = "intro_message_btn",
+                ["NotificationsManager.AcceptContract"] = "accept_contract_btn",
+                ["NotificationsManager.FirstMoney"] = "WL1",
+                ["MenuManager.main_menu_ON"] = "open_menu_btn",
+                ["MenuManager.main_menu_OFF"] = "close_menu_btn",
+                ["MenuManager.BuyMyRobot"] = "BuyRobot",
+                ["MenuManager.ScrRobot"] = "btn_robot",
+                ["MenuManager.ScrDrone"] = "btn_drone",
+                ["MenuManager.ScrExpert"] = "btn_expert",
+                ["MenuManager.ScrPrize_ST"] = "btn_prize",
+                ["MenuManager.ScrBuyMoney_ST"] = "btn_buy_money",
+                ["MenuManager.instagram_post"] = "instagram_share",
+                ["MenuManager.facebook_post"] = "facebook_share",
+                ["MenuManager.twitter_post"] = "twitter_share",
+                ["MenuManager.google_post"] = "google_share",
+                ["MenuManager.reset"] = "reset_yes",
+                ["MenuManager.reset_dlg_close"] = "reset_no",
+                ["MenuManager.SoundOffToggle"] = "SoundOff",
+                ["PowerManager.assignSheeld"] = "assign_sheeld_btn",
+                ["PowerManager.assignMagnet"] = "assign_magnet_btn",
+                ["PowerManager.assignRoket"] = "assign_roket_btn",
+                ["PowerManager.assignSuperRage"] = "assign_super_rage_btn",
+                ["PowerManager.BatteryBuy"] = "battery_buy",
+                ["PowerManager.BatteryAds"] = "battery_ads",
+                ["PowerManager.BatteryInvite"] = "battery_invite",
+                ["PowerManager.BalanceAds"] = "balance_ads",
+                ["PowerManager.GetDailyReward"] = "reward_btn"
+            };
+            for (int i = 3; i <= 7; i++) bindings["MenuManager.factory_class_0" + i] = "factory_0" + i;
+            for (int i = 8; i <= 14; i++) bindings[$"MenuManager.tuned_class_{i:00}"] = $"tuned_{i:00} under tuned_lock";
+            for (int i = 15; i <= 21; i++) bindings["MenuManager.galaxy_class_" + i] = $"galaxy_{i} under galaxy_lock";
+            for (int i = 4; i <= 6; i++) bindings["MenuManager.tuned_class_D_0" + i] = $"tuned_D_0{i} under tuned_lock";
+            for (int i = 7; i <= 9; i++) bindings["MenuManager.galaxy_class_D_0" + i] = $"galaxy_D_0{i} under galaxy_lock";
+            for (int i = 1; i <= 9; i++) bindings[$"MenuManager.Iteam_{i}_run"] = $"iteam_{i} under lock_robot_{(i + 2) / 3}";
+            return bindings;
+        }
+
+        /// <summary>Presses the button bound to that handler, as the scene does: true when it can be
+        /// pressed (a toggle flips), else false with the name of the button that is off.</summary>
+        public static bool Press(MonoBehaviour target, string handler, out string off)
+        {
+            off = null;
+            if (!bindings.TryGetValue(handler, out string binding)) return true;
+            string[] words = binding.Split(' ');
+            string[] buttons = words[0].Split(',');
+            object button = buttons.Select(name => Field(target, name)).FirstOrDefault(CanPress);
+            bool outer = words.Length < 3 || ((GameObject)Field(target, words[2])).activeInHierarchy == (words[1] == "in");
+            if (button == null || !outer)
+            {
+                off = buttons[0];
+                return false;
+            }
+            if (button is Toggle toggle) toggle.isOn = !toggle.isOn;
+            return true;
+        }
+
+        static object Field(MonoBehaviour target, string name) => target.GetType().GetField(name).GetValue(target);
+
+        static bool CanPress(object button) =>
+            button is GameObject go ? go.activeInHierarchy : ((Selectable)button).interactable && ((Component)button).gameObject.activeInHierarchy;
 
         static MonoBehaviour Add(Type type)
         {
@@ -133,7 +225,7 @@ namespace Host
                 return name.StartsWith("self_") ? b.gameObject
                     : placed.TryGetValue(name, out GameObject own) ? own
                     : name.EndsWith("Start") ? Room(name)
-                    : Blank(b, name);
+                    : Placeholder(b, name);
             if (!typeof(Component).IsAssignableFrom(type)) return null;
             if (name.StartsWith("self_") || name == "rigbodySelf" || name == "rigibody2D" || name == "playerCllider")
                 return b.GetComponent(type) ?? b.gameObject.AddComponent(type);

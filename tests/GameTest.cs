@@ -23,6 +23,7 @@ namespace Tests
             Environment.SetEnvironmentVariable("GAME_PREFS", prefsFile);
             Console.SetOut(output);
             Store.AppStore.PayForTest(false);
+            Facebook.Unity.FB.LogInForTest(false);
             Advertisement.ready = true;
             Input.SetButton("Fire1", false);
             UnityEngine.Random.InitState(7);

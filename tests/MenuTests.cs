@@ -79,7 +79,7 @@ namespace Tests
         [Fact] // J15
         public void ExpertModeMixesPartsOfOneColour()
         {
-            StartInMenu();
+            StartInMenu(("head08Co", 1), ("body08Co", 1), ("wheel08Co", 1));
             Do("click MenuManager.OpenProfile", "click MenuManager.factory_class_01", "click MenuManager.ScrExpert");
             Assert.True(Active("scr_expert"));
             Assert.False(Menu.iteam_1.interactable);
@@ -119,23 +119,31 @@ namespace Tests
         [Fact] // J17
         public void BatteriesAreBoughtEarnedAndFullAtTen()
         {
-            StartInMenu(("coinsCo", 3000), ("firstTimeStart", 1), ("battery", 5));
+            StartInMenu(("coinsCo", 3000), ("firstTimeStart", 1), ("battery", 3));
             Do("click PowerManager.OpenBatteryMenu");
             Assert.True(Power.open_battery_anim.GetBool("isOn"));
-            Do("click PowerManager.BatteryBuy");
-            Assert.Equal(10, (int)Power.battery);
-            Assert.Equal(500, (int)Cloud.coinsCo);
-            Assert.False(Power.battery_buy.interactable);
-            Do("click PowerManager.BatteryBuy", "wait 0.1");
-            Assert.True(Active("insufficient_balance"));
-            Power.battery = 3;
             Do("click PowerManager.BatteryAds", "wait 3");
             Assert.Equal(4, (int)Power.battery);
-            Assert.True(Power.once_battery_ads);
+            Assert.False(Power.battery_ads.interactable);
+            Do("click PowerManager.BatteryInvite", "click PowerManager.BatteryInviteSuccess", "wait 3");
+            Assert.Contains("button battery_invite is off", output.ToString());
+            Assert.Contains("invite not sent", output.ToString());
+            Facebook.Unity.FB.LogInForTest(true);
+            Do("click PowerManager.CloseBatteryMenu", "click PowerManager.OpenBatteryMenu", "click PowerManager.BatteryInvite");
+            Assert.True(Active("FB_invite_obj"));
             Do("click PowerManager.BatteryInviteSuccess", "wait 3");
             Assert.Equal(6, (int)Power.battery);
+            Do("click PowerManager.BatteryBuy");
+            Assert.Equal(11, (int)Power.battery);
+            Assert.Equal(500, (int)Cloud.coinsCo);
+            Assert.False(Power.battery_buy.interactable);
             Do("click PowerManager.CloseBatteryMenu");
             Assert.False(Power.open_battery_anim.GetBool("isOn"));
+
+            StartInMenu(("coinsCo", 2000), ("firstTimeStart", 1), ("battery", 5));
+            Do("click PowerManager.OpenBatteryMenu", "click PowerManager.BatteryBuy", "wait 0.1");
+            Assert.True(Active("insufficient_balance"));
+            Assert.Equal(5, (int)Power.battery);
         }
 
         [Fact] // J17: one battery back each wait time
@@ -213,8 +221,8 @@ namespace Tests
             Assert.False(Active("domination_map"));
         }
 
-        [Fact] // J22, J23
-        public void StoreAndSettingsScreens()
+        [Fact] // J22
+        public void StoreScreenAndItsTabs()
         {
             StartInMenu();
             Do("click MenuManager.OpenStore");
@@ -223,12 +231,18 @@ namespace Tests
             Assert.True(Active("scr_prize"));
             Do("click MenuManager.ScrBuyMoney_ST");
             Assert.False(Active("scr_prize"));
-            Do("click MenuManager.CloseStore", "wait 1", "click MenuManager.OpenSettings");
+            Do("click MenuManager.CloseStore", "wait 1");
+            Assert.False(Active("DlgStore"));
+        }
+
+        [Fact] // J23
+        public void SettingsTurnTheSoundOffAndOn()
+        {
+            StartInMenu();
+            Do("click MenuManager.OpenSettings");
             Assert.True(Active("DlgSettings"));
-            Menu.SoundOff.isOn = true;
             Do("click MenuManager.SoundOffToggle");
             Assert.Equal(0f, AudioListener.volume);
-            Menu.SoundOff.isOn = false;
             Do("click MenuManager.SoundOffToggle", "click MenuManager.CloseSettings", "wait 1");
             Assert.Equal(1f, AudioListener.volume);
             Assert.False(Active("DlgSettings"));
@@ -300,6 +314,27 @@ namespace Tests
             Do("click FBMenu.CloseFbLeaderboard", "wait 0.5", "click FBMenu.OpenFbInvite");
             Assert.False(Active("FB_leaderboard_obj"));
             Assert.True(Active("FB_invite_obj"));
+        }
+
+        [Fact] // the scene's buttons: what the game turns off, hides or locks can't be pressed
+        public void AButtonThatTheGameTurnsOffCannotBePressed()
+        {
+            var today = System.DateTime.Now;
+            StartInMenu(("coinsCo", 300), ("daily_day", today.Day), ("daily_month", today.Month), ("daily_year", today.Year),
+                ("totalTimes", 5), ("totalMeters", 4600), ("totalCoins", 1000));
+            Do("click MenuManager.OpenProfile", "click MenuManager.open_tuned_class", "click MenuManager.tuned_class_08");
+            Assert.Contains("button tuned_08 is off", output.ToString());
+            Assert.False(Menu.BuyRobot.interactable);
+            Do("click MenuManager.CloseProfile", "wait 1", "click MenuManager.SimulatorStart", "wait 5", "touch RobotRecycler", "wait 3");
+            Assert.True(Active("second_life"));
+            Do("click GameManager.PayToRun", "wait 2");
+            Assert.Contains("button continue_pay is off", output.ToString());
+            Assert.Equal(300, (int)Cloud.coinsCo);
+            Assert.True(Get<Player>().dead);
+            Do("click GameManager.SecondLifeClose", "wait 1", "click GameManager.EndCalculation", "wait 8", "click MenuManager.OpenDaily", "wait 3");
+            Do("click PowerManager.GetDailyReward", "wait 1", "click PowerManager.GetDailyReward", "wait 1");
+            Assert.Contains("button reward_btn is off", output.ToString());
+            Assert.Equal(1800, (int)Cloud.coinsCo);
         }
 
         [Fact] // J31

@@ -52,13 +52,13 @@ namespace Tests
             Assert.Equal(1f, Time.timeScale);
             Do("wait 7");
             Assert.Equal("PICK UP 70 COINS", Text("task_text"));
-            Do("click GameManager.resumeInfoPause", "wait 5", "touch CoinsBig", "touch CoinsBig", "touch CoinsBig", "wait 3");
+            Do("wait 6", "click GameManager.resumeInfoPause", "wait 5", "touch CoinsBig", "touch CoinsBig", "touch CoinsBig", "wait 3");
             Assert.Equal("PICK UP POWER UP", Text("task_text"));
-            Do("click GameManager.resumeInfoPause", "wait 5", "touch Rage", "wait 3");
+            Do("wait 6", "click GameManager.resumeInfoPause", "wait 5", "touch Rage", "wait 3");
             Assert.Equal("RUN USING POWER UP", Text("task_text"));
-            Do("click GameManager.resumeInfoPause", "wait 30");
+            Do("wait 6", "click GameManager.resumeInfoPause", "wait 30");
             Assert.Equal("ENJOY RUN", Text("task_text"));
-            Do("click GameManager.resumeInfoPause", "wait 10");
+            Do("wait 6", "click GameManager.resumeInfoPause", "wait 10");
             Assert.True(game.learn_once_help);
             Assert.Equal(1, PlayerPrefs.GetInt("learn_once_help"));
             Assert.Equal(1, PlayerPrefs.GetInt("first_run"));

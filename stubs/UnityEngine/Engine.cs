@@ -195,6 +195,7 @@ namespace UnityEngine
             try { action(); }
             catch (Exception e)
             {
+                if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
                 Errors++;
                 Console.Error.WriteLine($"exception in {b?.GetType().Name}.{what}: {e.GetType().Name}: {e.Message}\n{e.StackTrace}");
             }
