@@ -61,7 +61,8 @@ namespace Host
             Engine.Safe(target, method.Name, () => method.Invoke(target, null));
         }
 
-        // The robot runs into the nearest spawned object with that tag (or a new blank one).
+        // The robot runs into the nearest object in play with that tag; while the magnet's field is
+        // on, a coin enters the field only, and the pull brings it to the body.
         void Touch(string tag)
         {
             Player robot = Scenes.Get<Player>();
@@ -69,17 +70,11 @@ namespace Host
             GameObject target = Engine.Objects
                 .Where(o => o.activeInHierarchy && o.CompareTag(tag) && o.GetComponent<Collider2D>() != null)
                 .OrderBy(o => (o.transform.position - robot.transform.position).magnitude).FirstOrDefault();
-            if (target == null)
-            {
-                target = new GameObject(tag) { tag = tag };
-                target.transform.position = robot.transform.position;
-                target.AddComponent<Collider2D>();
-            }
-            var colliders = new Collider2D[]
-            {
-                robot.playerCllider, robot.sheeld_collider, robot.flame_collider,
-                Scenes.Get<GameManager>()?.MagnetPhis.GetComponent<Collider2D>()
-            };
+            if (target == null) { output.WriteLine($"no {tag} in play"); return; }
+            GameObject magnet = Scenes.Get<GameManager>().MagnetPhis;
+            var colliders = (tag == "Coins" || tag == "CoinsBig") && magnet.activeInHierarchy
+                ? new[] { magnet.GetComponent<Collider2D>() }
+                : new[] { robot.playerCllider, robot.sheeld_collider, robot.flame_collider };
             foreach (Collider2D own in colliders.Where(c => c != null && c.enabled && c.gameObject.activeInHierarchy))
                 Scenes.Touch(own, target.GetComponent<Collider2D>());
         }

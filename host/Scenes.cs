@@ -12,6 +12,11 @@ namespace Host
     public static class Scenes
     {
         public const float FrameTime = 0.02f;
+        // The floor that the robot runs on (where WorldManager puts it), and the layer of its ground collider.
+        const float floorY = -2.61f;
+        const int groundLayer = 8;
+        // How near a coin must come to the robot's body to touch it.
+        const float bodyReach = 1f;
         static readonly Assembly game = typeof(GameManager).Assembly;
         static readonly Type[] loadedFirst = { typeof(CloudVariables), typeof(StoreManager), typeof(PowerManager), typeof(NotificationsManager) };
         static readonly Type[] notInScene =
@@ -23,7 +28,7 @@ namespace Host
         static readonly string[] ownTransform = { "tr", "trCamera", "trRecycler", "trMovingObj" };
         static readonly Dictionary<Type, MonoBehaviour> scene = new Dictionary<Type, MonoBehaviour>();
         static readonly Dictionary<string, GameObject> placed = new Dictionary<string, GameObject>();
-        static GameObject prefabs;
+        static GameObject prefabs, ground;
 
         public static T Get<T>() where T : MonoBehaviour => Engine.FindAll<T>().FirstOrDefault(b => b.gameObject.activeInHierarchy);
 
@@ -45,7 +50,9 @@ namespace Host
             for (float t = 0; t < seconds - 1e-4f; t += FrameTime)
             {
                 Engine.Step(FrameTime);
+                Floor();
                 DestroyerTouches();
+                MagnetPullTouches();
             }
         }
 
@@ -68,6 +75,9 @@ namespace Host
                 Transform robot = scene[typeof(Player)].transform;
                 robot.gameObject.AddComponent<Rigidbody2D>();
                 scene[typeof(RobotRecycler)].tag = "RobotRecycler";
+                scene[typeof(RobotRecycler)].gameObject.AddComponent<Collider2D>();
+                ground = new GameObject("ground") { layer = groundLayer };
+                ground.AddComponent<Collider2D>();
                 Place<Magnet>(robot, "MagnetPhis");
                 Place<ObjectsDestroyer>(null, "total_destroyer");
                 Place<FlameHit>(robot, "flame_collider");
@@ -95,6 +105,7 @@ namespace Host
             ((RobotRecycler)scene[typeof(RobotRecycler)]).trRecycler.position = new Vector2(-31.826f, 1.02f);
             var robot = (Player)scene[typeof(Player)];
             foreach (RectTransform bar in new[] { robot.coins_bar, robot.pu_bar, robot.dist_bar }) bar.rect = new Rect(0, 0, 300, 30);
+            robot.groundCheckLayerMask.value = 1 << groundLayer;
             robot.sheeld_collider.enabled = false;
             robot.flame_collider.enabled = false;
             gameManager.MagnetPhis.SetActive(false);
@@ -227,7 +238,7 @@ namespace Host
                     : name.EndsWith("Start") ? Room(name)
                     : Placeholder(b, name);
             if (!typeof(Component).IsAssignableFrom(type)) return null;
-            if (name.StartsWith("self_") || name == "rigbodySelf" || name == "rigibody2D" || name == "playerCllider")
+            if (name.StartsWith("self_") || name == "rigbodySelf" || name == "rigibody2D" || name == "playerCllider" || name == "animator")
                 return b.GetComponent(type) ?? b.gameObject.AddComponent(type);
             if (name == "flame_collider") return placed[name].GetComponent<Collider2D>();
             if (name == "sheeld_collider") return Part(robot, name, "Sheeld").AddComponent<Collider2D>();
@@ -284,6 +295,9 @@ namespace Host
                 coin.AddComponent<Collider2D>();
             }
             Part(room.transform, "big_coin", "CoinsBig").AddComponent<Collider2D>();
+            GameObject powerUp = Part(room.transform, "power_up", "Rage");
+            powerUp.transform.localPosition = new Vector3(25, -2.61f, 0);
+            powerUp.AddComponent<Collider2D>();
             Wire(room.AddComponent<MoveForward>());
             room.AddComponent<ObjectsManager>();
             return room;
@@ -292,7 +306,9 @@ namespace Host
         static GameObject Drone(string name)
         {
             GameObject drone = Prefab(name, "Drone", 20);
-            drone.AddComponent<Rigidbody2D>().isKinematic = true;
+            Rigidbody2D body = drone.AddComponent<Rigidbody2D>();
+            body.isKinematic = true;
+            body.gravityScale = 0;
             Wire(drone.AddComponent<drone_explosion>());
             Wire(drone.AddComponent<LaserScript>());
             Wire(drone.AddComponent<EnablePhysics>());
@@ -303,16 +319,41 @@ namespace Host
         public static IEnumerable<GameObject> Spawned =>
             Engine.Objects.Where(o => o.activeInHierarchy && o.transform.root.gameObject.name.EndsWith("(Clone)"));
 
-        // Unity's 2D physics for the total destroyer: once it is active, it touches every spawned
-        // piece of the world around it.
+        // Unity's 2D physics where the jobs need it: no body goes below the floor, and the ground
+        // collider lies under the robot.
+        static void Floor()
+        {
+            if (ground == null) return;
+            foreach (Rigidbody2D body in Engine.FindAll<Rigidbody2D>())
+                if (body.transform.position.y < floorY)
+                {
+                    body.transform.position = new Vector3(body.transform.position.x, floorY, body.transform.position.z);
+                    if (body.velocity.y < 0) body.velocity.y = 0;
+                }
+            Player robot = Get<Player>();
+            if (robot != null) ground.transform.position = new Vector3(robot.transform.position.x, floorY, 0);
+        }
+
+        // Once the total destroyer is active, it touches every spawned piece of the world.
         static void DestroyerTouches()
         {
             ObjectsDestroyer destroyer = Get<ObjectsDestroyer>();
             if (destroyer == null) return;
             var own = destroyer.GetComponent<Collider2D>();
             foreach (GameObject piece in Spawned.Where(o => o.transform.parent == null).ToList())
-                if ((piece.transform.position - destroyer.transform.position).magnitude < 500 && piece.GetComponent<Collider2D>() is Collider2D other)
+                if (piece.GetComponent<Collider2D>() is Collider2D other)
                     Touch(own, other);
+        }
+
+        // The robot's body touches a coin that the magnet's pull brings within its reach.
+        static void MagnetPullTouches()
+        {
+            Magnet magnet = Get<Magnet>();
+            Player robot = Get<Player>();
+            if (magnet == null || robot == null) return;
+            foreach (GameObject coin in magnet.coins.ToList())
+                if (coin != null && coin.activeInHierarchy && (coin.transform.position - robot.transform.position).magnitude < bodyReach)
+                    Touch(robot.playerCllider, coin.GetComponent<Collider2D>());
         }
 
         /// <summary>Sends OnTriggerEnter2D both ways between two colliders, as Unity's 2D physics would.</summary>

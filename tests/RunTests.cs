@@ -73,7 +73,13 @@ namespace Tests
             Do("hold", "wait 0.5");
             Assert.True(robot.rigibody2D.velocity.y > 0);
             Assert.True(Get<GameManager>().BoostOn);
-            Do("release", "wait 40");
+            Do("wait 2.5");
+            Assert.True(robot.transform.position.y > 10);
+            Assert.False(robot.animator.GetBool("grounded"));
+            Do("release", "wait 6");
+            Assert.Equal(-2.61f, robot.transform.position.y, 3);
+            Assert.True(robot.animator.GetBool("grounded"));
+            Do("wait 34");
             Assert.True(robot.pDist > 400);
             Assert.True(int.Parse(Text("distLabel").Split('|')[0]) > 400);
             Assert.True(robot.dist_fill.offsetMax.x > -300);
@@ -103,18 +109,22 @@ namespace Tests
             Assert.False(robot.powerInAction);
         }
 
-        [Fact] // J6: the magnet pulls the coins that enter its field
+        [Fact] // J6: a coin enters the magnet's field, and the pull brings it to the robot
         public void TheMagnetPullsCoins()
         {
             StartRun();
             var game = Get<GameManager>();
-            game.magnet_on = true;
-            game.MagnetPhis.SetActive(true);
-            var coin = new GameObject("coin") { tag = "Coins" };
-            coin.transform.position = Get<Player>().transform.position + new Vector3(8, 5, 0);
-            Scenes.Touch(game.MagnetPhis.GetComponent<Collider2D>(), coin.AddComponent<Collider2D>());
-            Do("wait 0.5");
-            Assert.True((coin.transform.position - Get<Player>().transform.position).magnitude < 1);
+            // one power-up at a time, until the game picks one that opens the magnet's field
+            for (int i = 0; i < 20; i++)
+            {
+                Do("touch Rage", "wait 1.5");
+                if (game.MagnetPhis.activeSelf) break;
+                Do("wait 25");
+            }
+            Do("touch Coins");
+            Assert.Equal(0, (int)Get<Player>().pCoins);
+            Do("wait 1");
+            Assert.Equal(1, (int)Get<Player>().pCoins);
         }
 
         [Fact] // J7
@@ -249,10 +259,13 @@ namespace Tests
         public void EndOfRunBanksTheCoinsAndReturnsToTheMenu()
         {
             StartRun(("coinsCo", 50), ("distCo", 10));
-            Do("touch CoinsBig", "wait 5", "touch RobotRecycler", "wait 3", "click GameManager.SecondLifeClose", "wait 2");
+            Do("touch CoinsBig", "wait 95", "touch RobotRecycler", "wait 3", "click GameManager.SecondLifeClose", "wait 2");
             Assert.Equal("24", Text("coinsaAchieved"));
             int dist = Get<Player>().pDist;
+            Assert.True(dist > 1000);
+            var oldRun = Scenes.Spawned.ToList();
             Do("click GameManager.EndCalculation", "wait 8");
+            Assert.All(oldRun, piece => Assert.True(piece == null));
             var cloud = Get<CloudVariables>();
             Assert.Equal(74, (int)cloud.coinsCo);
             Assert.Equal(dist, (int)cloud.distCo);
@@ -283,9 +296,6 @@ namespace Tests
             Do("wait 1.1");
             Assert.True(room == null);
             Assert.NotNull(Get<dontdestroy>());
-            Do("touch RobotRecycler", "wait 3", "click GameManager.SecondLifeClose", "click GameManager.EndCalculation", "wait 3.5");
-            Assert.True(drone == null);
-            Assert.DoesNotContain(Scenes.Spawned, o => o.CompareTag("Drone"));
         }
     }
 }

@@ -16,12 +16,14 @@ namespace UnityEngine
     }
 
     // Velocity moves the transform each fixed step unless frozen; AddForce changes velocity;
-    // no gravity and no collisions.
+    // gravity pulls the bodies that are not kinematic; no collisions (the host's floor stops the robot).
     public class Rigidbody2D : Component
     {
+        static readonly Vector2 gravity = new Vector2(0, -9.81f);
         public Vector2 velocity;
         public float drag;
         public float mass = 1f;
+        public float gravityScale = 1f;
         public bool isKinematic;
         public RigidbodyConstraints2D constraints;
         [NonSerialized] Vector2 force;
@@ -32,6 +34,7 @@ namespace UnityEngine
         {
             if (!gameObject.activeInHierarchy) return;
             velocity += force * (dt / mass);
+            if (!isKinematic) velocity += gravity * (gravityScale * dt);
             force = Vector2.zero;
             velocity *= 1f / (1f + drag * dt);
             if ((constraints & RigidbodyConstraints2D.FreezePositionX) != 0) velocity.x = 0;
