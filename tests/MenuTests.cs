@@ -45,6 +45,19 @@ namespace Tests
             Assert.False(Active("DlgProfile"));
         }
 
+        [Fact] // J13: the drone tab opens the class page of the chosen drone
+        public void TheDroneTabOpensTheChosenDronesClassPage()
+        {
+            StartInMenu(("comp04Co", 1), ("droneDefIndex", 4));
+            Do("click MenuManager.OpenProfile", "click MenuManager.ScrDrone");
+            Assert.True(Active("scr_drone") && Active("class_tuned_D"));
+            Assert.False(Active("class_factory_D") || Active("class_galaxy_D"));
+            StartInMenu(("comp09Co", 1), ("droneDefIndex", 9));
+            Do("click MenuManager.OpenProfile", "click MenuManager.ScrDrone");
+            Assert.True(Active("class_galaxy_D"));
+            Assert.False(Active("class_tuned_D"));
+        }
+
         [Fact] // J13: class pages locked by level
         public void ClassPagesAreLockedBelowTheirLevel()
         {
@@ -112,8 +125,9 @@ namespace Tests
             Assert.Equal(2, (int)Power.power_points);
             Do("click PowerManager.assignRoket");
             Assert.Equal(2, (int)Power.power_points);
-            Assert.Contains("isOn", Power.limit_roket_warn.Triggers);
+            Assert.Contains("triggers=isOn", Power.limit_roket_warn.ToString());
             Assert.Equal(14f, (float)Get<GameManager>().RoketTimer);
+            Assert.Equal(8, PlayerPrefs.GetInt("assigned_roket"));
         }
 
         [Fact] // J17

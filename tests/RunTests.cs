@@ -194,22 +194,24 @@ namespace Tests
             Assert.True(game.GameStart);
         }
 
-        [Fact] // J9: continuing after an ad, closing, the timer
-        public void SecondLifeByAdOrClosedByHandOrTimer()
+        [Fact] // J9: continuing after an ad, once a run; the timer closes the dialog by itself
+        public void SecondLifeByAdOrClosedByTheTimer()
         {
             StartRun();
+            var game = Get<GameManager>();
             Do("touch RobotRecycler", "wait 3");
-            Assert.False(Get<GameManager>().continue_pay.interactable);
+            Assert.False(game.continue_pay.interactable);
             Do("click GameManager.AdsToRun", "wait 3");
             Assert.Contains("ad shown", output.ToString());
             Assert.False(Get<Player>().dead);
             Do("wait 6", "touch RobotRecycler", "wait 3");
             Assert.False(Active("second_life"));
             Assert.True(Active("ResultTab"));
-
-            StartRun();
-            Do("touch RobotRecycler", "wait 3", "click GameManager.SecondLifeClose", "wait 0.1");
+            Do("click GameManager.EndCalculation", "wait 8", "click MenuManager.SimulatorStart", "wait 5", "touch RobotRecycler", "wait 3");
+            Assert.True(game.close_second_life.interactable);
+            Do("click GameManager.SecondLifeClose", "wait 0.1");
             Assert.True(Active("ResultTab"));
+            Assert.False(Active("second_life"));
 
             StartRun();
             Do("touch RobotRecycler", "wait 3");

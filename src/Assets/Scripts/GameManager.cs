@@ -1110,6 +1110,7 @@ public class GameManager : MonoBehaviour
         yield return new WaitForSecondsRealtime(2f);
         lock_ads.SetActive(false);
         ContinueGame();
+        close_second_life.interactable = true;
     }
 
     public void ContinueGame()

@@ -1000,12 +1000,12 @@ public class PowerManager : MonoBehaviour {
     public void assignSheeld(){
         power_points -= 1;
         assigned_sheeld += 1;
-        ObscuredPrefs.SetInt("assigned_sheeld", assigned_sheeld);
             if ((assigned_sheeld + def_sheeld)> limit_sheeld){
             power_points += 1;
             assigned_sheeld -= 1;
             limit_sheeld_warn.SetTrigger("isOn");
             }
+        ObscuredPrefs.SetInt("assigned_sheeld", assigned_sheeld);
 
             if (power_points < 1){
             assign_sheeld_btn.interactable = false;
@@ -1021,12 +1021,12 @@ public class PowerManager : MonoBehaviour {
     public void assignMagnet(){
         power_points -= 1;
         assigned_magnet += 1;
-        ObscuredPrefs.SetInt("assigned_magnet", assigned_magnet);
             if ((assigned_magnet + def_magnet)> limit_magnet){
             power_points += 1;
             assigned_magnet -= 1;
             limit_magnet_warn.SetTrigger("isOn");
             }
+        ObscuredPrefs.SetInt("assigned_magnet", assigned_magnet);
 
             if (power_points < 1){
             assign_sheeld_btn.interactable = false;
@@ -1042,12 +1042,12 @@ public class PowerManager : MonoBehaviour {
     public void assignRoket(){
         power_points -= 1;
         assigned_roket += 1;
-        ObscuredPrefs.SetInt("assigned_roket", assigned_roket);
             if ((assigned_roket + def_roket)> limit_roket){
             power_points += 1;
             assigned_roket -= 1;
             limit_roket_warn.SetTrigger("isOn");
             }
+        ObscuredPrefs.SetInt("assigned_roket", assigned_roket);
 
             if (power_points < 1){
             assign_sheeld_btn.interactable = false;
@@ -1063,12 +1063,12 @@ public class PowerManager : MonoBehaviour {
     public void assignSuperRage(){
         power_points -= 1;
         assigned_super_rage += 1;
-        ObscuredPrefs.SetInt("assigned_super_rage", assigned_super_rage);
             if ((assigned_super_rage + def_super_rage)> limit_super_rage){
             power_points += 1;
             assigned_super_rage -= 1;
             limit_super_rage_warn.SetTrigger("isOn");
             }
+        ObscuredPrefs.SetInt("assigned_super_rage", assigned_super_rage);
 
             if (power_points < 1){
             assign_sheeld_btn.interactable = false;

@@ -441,13 +441,13 @@ public void ScrDrone() {
 
 
 	class_factory_D.SetActive(true);
-	if (droneDefIndex >7){
+	if (droneDefIndex >3){
 		class_factory_D.SetActive(false);
 		class_tuned_D.SetActive(false);
 		class_galaxy_D.SetActive(false);
 		class_tuned_D.SetActive(true);
 	}
-	if (droneDefIndex >14){
+	if (droneDefIndex >6){
 		class_factory_D.SetActive(false);
 		class_tuned_D.SetActive(false);
 		class_galaxy_D.SetActive(false);
