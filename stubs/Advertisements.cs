@@ -9,7 +9,8 @@ namespace UnityEngine.Advertisements
         /// <summary>Whether an ad is ready; a test may set it to false.</summary>
         public static bool ready = true;
 
-        public static bool isShowing { get; private set; }
+        // An ad ends at once.
+        public static bool isShowing => false;
 
         public static bool IsReady() => ready;
 

@@ -31,7 +31,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         long Value => hidden ^ key;
         public static implicit operator ObscuredLong(long value) => new ObscuredLong(value);
         public static implicit operator long(ObscuredLong value) => value.Value;
-        public override string ToString() => Value.ToString();
     }
 
     public struct ObscuredFloat
@@ -54,21 +53,8 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override string ToString() => Value.ToString();
     }
 
-    public struct ObscuredString
-    {
-        readonly int key;
-        readonly char[] hidden;
-        ObscuredString(string value)
-        {
-            key = Keys.Next();
-            hidden = Xor(value ?? "", key);
-        }
-        string Value => hidden == null ? null : new string(Xor(new string(hidden), key));
-        static char[] Xor(string s, int key) => Array.ConvertAll(s.ToCharArray(), c => (char)(c ^ (char)key));
-        public static implicit operator ObscuredString(string value) => new ObscuredString(value);
-        public static implicit operator string(ObscuredString value) => value.Value;
-        public override string ToString() => Value;
-    }
+    // The game only declares a field of it.
+    public struct ObscuredString { }
 
     public static class ObscuredPrefs
     {

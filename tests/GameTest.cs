@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Host;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -26,7 +27,6 @@ namespace Tests
             Facebook.Unity.FB.LogInForTest(false);
             Advertisement.ready = true;
             Input.SetButton("Fire1", false);
-            UnityEngine.Random.InitState(7);
         }
 
         /// <summary>Starts the game as a player would, with these saved values.</summary>
@@ -37,7 +37,7 @@ namespace Tests
             foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
             // what the first start's intro leaves behind
             if (PlayerPrefs.GetInt("first_run") == 1) PlayerPrefs.SetString("sysString", DateTime.Now.ToBinary().ToString());
-            if (PlayerPrefs.HasKey("battery")) PlayerPrefs.SetString("sysStringBattery", DateTime.Now.ToBinary().ToString());
+            if (saved.Any(s => s.key == "battery")) PlayerPrefs.SetString("sysStringBattery", DateTime.Now.ToBinary().ToString());
             PlayerPrefs.Save();
             Restart();
         }
@@ -45,6 +45,7 @@ namespace Tests
         /// <summary>A new start of the game that reads what was saved.</summary>
         protected void Restart()
         {
+            if (commands != null) Assert.Equal(0, Engine.Errors);
             Scenes.Start();
             commands = new Commands(output);
         }
@@ -52,7 +53,7 @@ namespace Tests
         /// <summary>Starts past the first start's intro and tutorial and waits for the menu of the Game scene.</summary>
         protected void StartInMenu(params (string key, int value)[] saved)
         {
-            Start([("first_run", 1), ("learn_once_help", 1), .. saved]);
+            Start(new[] { ("first_run", 1), ("learn_once_help", 1) }.Concat(saved).ToArray());
             Do("wait 10");
         }
 

@@ -29,9 +29,13 @@ namespace Tests
         [Fact] // J13
         public void GarageShowsPricesOfPartsNotOwnedOrSelectsOwnedRobots()
         {
-            StartInMenu(("head02Co", 1));
+            StartInMenu(("head02Co", 1), ("head03Co", 1), ("body03Co", 1), ("wheel03Co", 1), ("robotDefIndex", 3),
+                ("headDefIndex", 103), ("bodyDefIndex", 203), ("wheelDefIndex", 303));
+            Assert.Equal("head_03", Get<StoreManager>().head.sprite.name);
             Do("click MenuManager.OpenProfile", "wait 1");
             Assert.True(Active("DlgProfile"));
+            Assert.Equal("OWNED", Text("factory_price"));
+            Assert.False(Menu.factory_03.interactable);
             Do("click MenuManager.factory_class_02");
             Assert.Equal("OLD FIREBOT", Text("factory_name"));
             Assert.Equal((Get<StoreManager>().body_02_price + Get<StoreManager>().wheel_02_price).ToString(), Text("factory_price"));
@@ -94,7 +98,9 @@ namespace Tests
         {
             StartInMenu(("head08Co", 1), ("body08Co", 1), ("wheel08Co", 1));
             Do("click MenuManager.OpenProfile", "click MenuManager.factory_class_01", "click MenuManager.ScrExpert");
-            Assert.True(Active("scr_expert"));
+            Assert.True(Active("scr_expert") && Active("orange_icons"));
+            Assert.False(Active("lock_robot_2"));
+            Assert.True(Active("lock_robot_3"));
             Assert.False(Menu.iteam_1.interactable);
             Do("click MenuManager.Iteam_4_run", "click MenuManager.Btn_check");
             Assert.Equal(108, (int)Get<StoreManager>().headDefIndex);
@@ -111,7 +117,9 @@ namespace Tests
             Assert.Equal(2, (int)Power.power_points);
             Assert.Equal("13", Text("sheeld_data"));
             Assert.Equal(7f, (float)Get<GameManager>().RoketTimer);
-            Do("click PowerManager.openResetPoints", "click PowerManager.resetPowerPoints");
+            Do("click PowerManager.openResetPoints");
+            Assert.True(Active("cancel_power"));
+            Do("click PowerManager.resetPowerPoints");
             Assert.Equal(4, (int)Power.power_points);
             Assert.False(Active("cancel_power"));
             Do("click PowerManager.OpenStats");
@@ -225,14 +233,19 @@ namespace Tests
         {
             StartInMenu(("levelCo", 2), ("head03Co", 1), ("body03Co", 1), ("wheel03Co", 1));
             Do("click MenuManager.OpenLevel", "click MenuManager.Level");
+            Assert.True(Active("DlgLevel"));
             Assert.Equal("1500", Text("task_1_PR"));
             Assert.Equal("200", Text("task_2_PR"));
             Assert.Equal("2", Text("LevelIcon_text"));
-            Do("click MenuManager.CloseLevel", "click MenuManager.OpenDominationMap");
+            Do("click MenuManager.CloseLevel", "wait 1");
+            Assert.False(Active("DlgLevel"));
+            Do("click MenuManager.OpenDominationMap");
             Assert.True(Active("domination_map") && Active("dmap_mt_f"));
             Assert.False(Active("dmap_fb_f"));
-            Do("click MenuManager.CloseDominationMap", "wait 1", "click MenuManager.OpenReadMe");
+            Do("click MenuManager.CloseDominationMap", "wait 1");
             Assert.False(Active("domination_map"));
+            Do("click MenuManager.OpenReadMe");
+            Assert.True(Active("DlgLevels"));
         }
 
         [Fact] // J22
@@ -355,9 +368,12 @@ namespace Tests
         public void DeveloperShortcuts()
         {
             StartInMenu();
-            Do("click MenuManager.AddMoneyTEST", "click PowerManager.TestAddBattery", "click LevelManager.LevelTest");
+            Do("click MenuManager.AddMoneyTEST", "click PowerManager.TestAddBattery");
             Assert.Equal(75000, (int)Cloud.coinsCo);
             Assert.Equal(10, (int)Power.battery);
+            Do("click MenuManager.SimulatorStart", "wait 5", "click GameManager.EndLevelWinTest", "wait 4");
+            Assert.Equal(1, (int)Cloud.levelCo);
+            Do("click LevelManager.LevelTest");
             Assert.Equal(12, (int)Cloud.levelCo);
         }
     }

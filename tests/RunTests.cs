@@ -24,14 +24,13 @@ namespace Tests
             Assert.True(Active("Game_UI"));
             Assert.False(Get<RobotRecycler>().stopChase);
             Assert.Contains(Scenes.Spawned, o => o.CompareTag("Drone"));
-            Assert.Contains(Scenes.Spawned, o => o.name.StartsWith("ForestStart"));
+            Assert.Contains(Scenes.Spawned, o => o.name.EndsWith("Start(Clone)"));
         }
 
         [Fact] // J3: no battery
         public void WithNoBatteryTheBatteryMenuAndItsHelpOpenInstead()
         {
             StartInMenu(("firstTimeStart", 1), ("battery", 0));
-            Get<PowerManager>().battery = 0;
             Do("click MenuManager.SimulatorStart", "wait 5");
             Assert.True(Active("battery_help"));
             Assert.True(Get<PowerManager>().open_battery_anim.GetBool("isOn"));
@@ -103,8 +102,10 @@ namespace Tests
             Assert.Equal("25|100", Text("coinsLabel"));
             Do("touch Rage", "wait 1.5");
             Assert.Equal(1, (int)robot.powerUp_count);
+            Assert.Equal("1|1", Text("puLabel"));
             Assert.True(robot.rage && robot.powerInAction);
-            Assert.True(robot.sheeldOn);
+            // whichever power the game picks shows its mark on the companion
+            Assert.Contains(new[] { "got_sheeld_anim", "got_roket_anim", "got_magnet_anim", "got_rage_anim" }, Active);
             Do("wait 30");
             Assert.False(robot.powerInAction);
         }
@@ -127,7 +128,7 @@ namespace Tests
             Assert.Equal(1, (int)Get<Player>().pCoins);
         }
 
-        [Fact] // J7
+        [Fact] // J7: a laser stops the engine, which restarts under a blinking shield that explodes drones
         public void ALaserStopsTheEngineWhichRestartsUnderABlinkingShield()
         {
             StartRun();
@@ -138,26 +139,28 @@ namespace Tests
             Do("wait 4");
             Assert.True(Get<GameManager>().GameStart);
             Assert.True(robot.sheeld_collider.enabled);
+            GameObject drone = Scenes.Spawned.Where(o => o.CompareTag("Drone"))
+                .OrderBy(o => (o.transform.position - robot.transform.position).magnitude).First();
+            Do("touch Drone", "wait 1");
+            Assert.True(drone == null);
+            Assert.True(Get<GameManager>().GameStart);
             Do("wait 6");
             Assert.False(robot.gotHit);
             Assert.False(robot.sheeld_collider.enabled);
         }
 
-        [Fact] // J7: flame, shield, recycler
-        public void FlameRewardsShieldExplodesAndTheRecyclerEndsTheRun()
+        [Fact] // J7: after a power-up, a laser ends the rage instead of the engine; the flame pays; the recycler ends the run
+        public void RageTakesAHitFlamePaysAndTheRecyclerEndsTheRun()
         {
             StartRun();
             var robot = Get<Player>();
-            Do("hold", "wait 0.1", "touch Drone");
+            Do("touch Rage", "wait 30", "touch Drone", "wait 0.5");
+            Assert.False(robot.rage);
+            Assert.True(Active("explosion"));
+            Assert.True(Get<GameManager>().GameStart);
+            Do("wait 5", "hold", "wait 0.1", "touch Drone");
             Assert.Equal(10, (int)robot.pCoins);
-            Do("release", "wait 5");
-            GameObject drone = Scenes.Spawned.First(o => o.CompareTag("Drone"));
-            robot.sheeld_collider.enabled = true;
-            Scenes.Touch(robot.sheeld_collider, drone.GetComponent<Collider2D>());
-            Do("wait 1");
-            Assert.True(drone == null);
-            robot.sheeld_collider.enabled = false;
-            Do("touch RobotRecycler", "wait 3");
+            Do("release", "touch RobotRecycler", "wait 3");
             Assert.True(robot.dead);
             Assert.False(Get<GameManager>().GameStart);
         }
@@ -227,41 +230,30 @@ namespace Tests
             Assert.True(Active("ResultTab"));
         }
 
-        [Fact] // J10
+        [Fact] // J10: a run that meets the distance, coins and power-up tasks wins the level by itself
         public void MeetingTheTasksWinsTheLevel()
         {
             StartRun();
-            Do("click GameManager.EndLevelWinTest", "wait 4");
+            Do("wait 95", "touch CoinsBig", "touch CoinsBig", "touch CoinsBig", "touch CoinsBig", "touch Coins", "touch Coins", "touch Coins", "touch Rage", "wait 2");
             var cloud = Get<CloudVariables>();
+            Assert.Equal(0, (int)cloud.levelCo);
+            Do("touch Coins", "wait 2");
             Assert.Equal(1, (int)cloud.levelCo);
             Assert.True(cloud.head05CoGift);
+            Assert.Contains("analytics Level_1 distance=", output.ToString());
+            Assert.True(Active("fireworks_1"));
+            Do("wait 5");
             Assert.Equal(500, (int)cloud.coinsCo);
-            Assert.Contains("analytics Level_1 distance=1000 coins=100 power_up=1", output.ToString());
-            Do("wait 4");
             Assert.True(Active("ResultTab"));
             Assert.Equal("1", Text("LevelIconMenu_text"));
-        }
-
-        [Fact] // J10: a run that meets the tasks wins by itself
-        public void LevelTaskThresholds()
-        {
-            StartRun();
-            var robot = Get<Player>();
-            robot.pCoins = 99;
-            robot.powerUp_count = 1;
-            robot.pDist = 1000;
-            Get<GameManager>().UpdateLevelCheck();
-            Assert.False(Get<GameManager>().level_is_done);
-            robot.pCoins = 100;
-            Get<GameManager>().UpdateLevelCheck();
-            Assert.True(Get<GameManager>().level_is_done);
         }
 
         [Fact] // J11
         public void EndOfRunBanksTheCoinsAndReturnsToTheMenu()
         {
             StartRun(("coinsCo", 50), ("distCo", 10));
-            Do("touch CoinsBig", "wait 95", "touch RobotRecycler", "wait 3", "click GameManager.SecondLifeClose", "wait 2");
+            Do("touch CoinsBig", "wait 95", "touch RobotRecycler", "wait 3", "click GameManager.EndLevelResultTab", "wait 2");
+            Assert.True(Active("ResultTab"));
             Assert.Equal("24", Text("coinsaAchieved"));
             int dist = Get<Player>().pDist;
             Assert.True(dist > 1000);
@@ -285,7 +277,7 @@ namespace Tests
             StartRun();
             GameObject drone = Scenes.Spawned.First(o => o.CompareTag("Drone"));
             Assert.False(drone.GetComponent<Rigidbody2D>().isKinematic);
-            GameObject room = Scenes.Spawned.First(o => o.name.StartsWith("ForestStart"));
+            GameObject room = Scenes.Spawned.First(o => o.name.EndsWith("Start(Clone)"));
             Vector3 roomAt = room.transform.position, droneAt = drone.transform.position;
             Do("wait 1");
             Assert.Equal(roomAt.x, room.transform.position.x);
@@ -294,7 +286,7 @@ namespace Tests
             Assert.True(room.transform.position.x > roomAt.x);
             Assert.True(drone.transform.position.y != droneAt.y);
             Assert.Equal(Get<Player>().transform.position.x, Get<ObjectFollow>().transform.position.x, 1);
-            foreach (Transform coin in room.transform) if (coin.name != "boundary") Object.Destroy(coin.gameObject);
+            foreach (string piece in new[] { "coin", "coin", "coin", "big_coin", "power_up" }) Object.Destroy(room.transform.Find(piece).gameObject);
             Do("wait 1.1");
             Assert.True(room == null);
             Assert.NotNull(Get<dontdestroy>());

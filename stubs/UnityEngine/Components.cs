@@ -11,8 +11,7 @@ namespace UnityEngine
     [Flags]
     public enum RigidbodyConstraints2D
     {
-        None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4,
-        FreezePosition = 3, FreezeAll = 7
+        None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4, FreezeAll = 7
     }
 
     // Velocity moves the transform each fixed step unless frozen; AddForce changes velocity;
@@ -22,7 +21,6 @@ namespace UnityEngine
         static readonly Vector2 gravity = new Vector2(0, -9.81f);
         public Vector2 velocity;
         public float drag;
-        public float mass = 1f;
         public float gravityScale = 1f;
         public bool isKinematic;
         public RigidbodyConstraints2D constraints;
@@ -33,7 +31,7 @@ namespace UnityEngine
         internal void Simulate(float dt)
         {
             if (!gameObject.activeInHierarchy) return;
-            velocity += force * (dt / mass);
+            velocity += force * dt;
             if (!isKinematic) velocity += gravity * (gravityScale * dt);
             force = Vector2.zero;
             velocity *= 1f / (1f + drag * dt);
@@ -89,7 +87,6 @@ namespace UnityEngine
     public class LineRenderer : Renderer
     {
         public float startWidth, endWidth;
-        public Color startColor, endColor;
         [NonSerialized] Vector3[] positions = new Vector3[2];
 
         public int positionCount
@@ -100,7 +97,8 @@ namespace UnityEngine
 
         public void SetPosition(int index, Vector3 position) => positions[index] = position;
 
-        public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
+        // No renderer here: the colours are not drawn.
+        public void SetColors(Color start, Color end) { }
 
         public override string ToString() => $"LineRenderer width={startWidth:0.##}{(enabled ? "" : " (disabled)")}";
     }
@@ -122,7 +120,6 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
         public void SetTrigger(string name) => triggers.Add(name);
-        public IReadOnlyList<string> Triggers => triggers;
 
         public override string ToString() =>
             $"Animator state={state}{string.Concat(bools.Select(b => $" {b.Key}={b.Value}"))}{(triggers.Count > 0 ? " triggers=" + string.Join(",", triggers) : "")}{(enabled ? "" : " (disabled)")}";
@@ -174,9 +171,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random generator = new System.Random();
+        static readonly System.Random generator = new System.Random();
 
-        public static void InitState(int seed) => generator = new System.Random(seed);
         public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
         public static float Range(float min, float max) => min + (float)generator.NextDouble() * (max - min);
     }

@@ -115,7 +115,7 @@ namespace UnityEngine
         internal static void Added(Component c)
         {
             if (c is Renderer r) unseen.Add(r);
-            if (c is not MonoBehaviour b) return;
+            if (!(c is MonoBehaviour b)) return;
             behaviours.Add(b);
             if (building > 0) pendingAwake.Add(b);
             else Awake(b);

@@ -16,8 +16,8 @@ namespace UnityEngine
 
         public string name
         {
-            get { return this is Component c && c.gameObject is not null ? c.gameObject.name : objectName; }
-            set { if (this is Component c && c.gameObject is not null) c.gameObject.name = value; else objectName = value; }
+            get { return this is Component c && !ReferenceEquals(c.gameObject, null) ? c.gameObject.name : objectName; }
+            set { if (this is Component c && !ReferenceEquals(c.gameObject, null)) c.gameObject.name = value; else objectName = value; }
         }
 
         // Unity's rule: a destroyed object compares equal to null.
@@ -39,17 +39,15 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             if (obj is GameObject go) go.DestroyTree();
-            else if (obj is Component c && c.gameObject is not null) c.gameObject.RemoveComponent(c);
-            else if (obj is not null) obj.destroyed = true;
+            else if (obj is Component c && !ReferenceEquals(c.gameObject, null)) c.gameObject.RemoveComponent(c);
+            else if (!ReferenceEquals(obj, null)) obj.destroyed = true;
         }
 
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go is not null) go.transform.root.gameObject.keptOnLoad = true;
+            if (!ReferenceEquals(go, null)) go.transform.root.gameObject.keptOnLoad = true;
         }
-
-        public static T Instantiate<T>(T original) where T : Object => Cloner.Clone(original, null);
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             Cloner.Clone(original, position);
@@ -62,8 +60,6 @@ namespace UnityEngine
         [NonSerialized] internal bool keptOnLoad;
         public string tag = "Untagged";
         public int layer;
-
-        public GameObject() : this("GameObject") { }
 
         public GameObject(string name, params Type[] componentTypes)
         {
@@ -141,7 +137,7 @@ namespace UnityEngine
 
         public override string ToString()
         {
-            var parts = components.Where(c => c is not Transform || c is RectTransform).Select(c => c.ToString());
+            var parts = components.Where(c => !(c is Transform) || c is RectTransform).Select(c => c.ToString());
             Vector3 p = transform.position;
             string at = p.x != 0 || p.y != 0 ? $" at ({p.x:0.##}, {p.y:0.##})" : "";
             return $"{name}{(activeInHierarchy ? "" : " (inactive)")}{(tag != "Untagged" ? " tag=" + tag : "")}{at}: {string.Join(" | ", parts)}";
@@ -157,7 +153,6 @@ namespace UnityEngine
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
-        public bool CompareTag(string value) => gameObject.CompareTag(value);
         public override string ToString() => GetType().Name;
     }
 
@@ -166,7 +161,7 @@ namespace UnityEngine
         public bool enabled = true;
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] internal readonly List<Transform> children = new List<Transform>();
         [NonSerialized] Transform parentTransform;
@@ -194,8 +189,6 @@ namespace UnityEngine
 
         public Transform Find(string childName) => children.FirstOrDefault(c => c.gameObject.name == childName);
 
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
-
         public override string ToString() => $"pos=({position.x:0.##}, {position.y:0.##})";
     }
 
@@ -218,7 +211,7 @@ namespace UnityEngine
     // clone point at the clone's own parts.
     static class Cloner
     {
-        public static T Clone<T>(T original, Vector3? position) where T : Object
+        public static T Clone<T>(T original, Vector3 position) where T : Object
         {
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
             var map = new Dictionary<Object, Object>();
@@ -228,7 +221,7 @@ namespace UnityEngine
                 copy = CopyTree(source, null, map);
                 copy.name = source.name + "(Clone)";
                 foreach (var pair in map.Where(p => p.Key is Component)) CopyFields(pair.Key, pair.Value, map);
-                if (position.HasValue) copy.transform.position = position.Value;
+                copy.transform.position = position;
             }
             return (T)map[original];
         }

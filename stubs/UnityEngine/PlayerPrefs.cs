@@ -1,7 +1,7 @@
 // Stand-in for Unity's PlayerPrefs, written for this project: keys are kept in memory, read from
 // a plain text file at first use and written to it on Save(). The file is the one named by the
 // environment variable GAME_PREFS, else playerprefs.txt in the working folder.
-// One line a key: name, a tab, the value (strings escape backslash, tab and new line).
+// One line a key: name, a tab, the value as it is (the game stores numbers and dates only).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,7 +14,14 @@ namespace UnityEngine
     {
         static Dictionary<string, string> values;
 
-        static string FilePath => Environment.GetEnvironmentVariable("GAME_PREFS") is { Length: > 0 } p ? p : "playerprefs.txt";
+        static string FilePath
+        {
+            get
+            {
+                string path = Environment.GetEnvironmentVariable("GAME_PREFS");
+                return string.IsNullOrEmpty(path) ? "playerprefs.txt" : path;
+            }
+        }
 
         static Dictionary<string, string> Values
         {
@@ -26,7 +33,7 @@ namespace UnityEngine
                     foreach (string line in File.ReadAllLines(FilePath).Where(l => l.Contains('\t')))
                     {
                         int tab = line.IndexOf('\t');
-                        values[line.Substring(0, tab)] = Unescape(line.Substring(tab + 1));
+                        values[line.Substring(0, tab)] = line.Substring(tab + 1);
                     }
                 return values;
             }
@@ -44,25 +51,9 @@ namespace UnityEngine
 
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out string v) ? v : defaultValue;
 
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-
         public static void DeleteAll() => Values.Clear();
 
         public static void Save() =>
-            File.WriteAllLines(FilePath, Values.OrderBy(p => p.Key, StringComparer.Ordinal).Select(p => p.Key + "\t" + Escape(p.Value)));
-
-        static string Escape(string s) => s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n");
-
-        static string Unescape(string s)
-        {
-            var sb = new System.Text.StringBuilder();
-            for (int i = 0; i < s.Length; i++)
-            {
-                if (s[i] != '\\' || i + 1 == s.Length) { sb.Append(s[i]); continue; }
-                char next = s[++i];
-                sb.Append(next == 't' ? '\t' : next == 'n' ? '\n' : next);
-            }
-            return sb.ToString();
-        }
+            File.WriteAllLines(FilePath, Values.OrderBy(p => p.Key, StringComparer.Ordinal).Select(p => p.Key + "\t" + p.Value));
     }
 }
