@@ -24,6 +24,10 @@ namespace Tests
             Assert.Equal("MENU_PANEL_OFF", Menu.main_menu_anim.state);
             Assert.True(Menu.EndlessRunStart.interactable);
             Assert.False(Menu.playButton.GetBool("isHidden"));
+            Do("wait 2", "click MenuManager.loadingAnim");
+            Assert.True(Active("loading"));
+            Do("wait 2.1");
+            Assert.False(Active("loading"));
         }
 
         [Fact] // J13
@@ -45,6 +49,9 @@ namespace Tests
             Assert.Equal(101, (int)Get<StoreManager>().headDefIndex);
             Do("click MenuManager.ScrDrone", "click MenuManager.factory_class_D_02");
             Assert.Equal("GIFT L5", Text("factory_price_D"));
+            Do("click MenuManager.ScrRobot");
+            Assert.True(Active("scr_robot"));
+            Assert.False(Active("scr_drone"));
             Do("click MenuManager.CloseProfile", "wait 1");
             Assert.False(Active("DlgProfile"));
         }
@@ -119,11 +126,15 @@ namespace Tests
             Assert.Equal(7f, (float)Get<GameManager>().RoketTimer);
             Do("click PowerManager.openResetPoints");
             Assert.True(Active("cancel_power"));
-            Do("click PowerManager.resetPowerPoints");
+            Do("click PowerManager.closeResetPoints");
+            Assert.False(Active("cancel_power"));
+            Do("click PowerManager.openResetPoints", "click PowerManager.resetPowerPoints");
             Assert.Equal(4, (int)Power.power_points);
             Assert.False(Active("cancel_power"));
             Do("click PowerManager.OpenStats");
             Assert.Equal("power_data_on", Power.powerMenuAnim.clip);
+            Do("click PowerManager.CloseStats");
+            Assert.Equal("power_data_off", Power.powerMenuAnim.clip);
         }
 
         [Fact] // J16: the limit
@@ -246,6 +257,8 @@ namespace Tests
             Assert.False(Active("domination_map"));
             Do("click MenuManager.OpenReadMe");
             Assert.True(Active("DlgLevels"));
+            Do("click MenuManager.CloseReadMe", "wait 1");
+            Assert.False(Active("DlgLevels"));
         }
 
         [Fact] // J22
@@ -279,6 +292,10 @@ namespace Tests
         public void ResetWipesProgressAndReloadsTheGameScene()
         {
             StartInMenu(("coinsCo", 900), ("levelCo", 5));
+            Do("click MenuManager.reset_dlg_open");
+            Assert.True(Active("reset_dlg"));
+            Do("click MenuManager.reset_dlg_close");
+            Assert.False(Active("reset_dlg"));
             Do("click MenuManager.reset_dlg_open", "click MenuManager.reset", "wait 2.1");
             Assert.Equal(0, (int)Get<CloudVariables>().coinsCo);
             Assert.Equal(0, (int)Get<CloudVariables>().levelCo);
@@ -289,16 +306,16 @@ namespace Tests
         public void SharesOpenTheirPageAndPayOnceRemembered()
         {
             StartInMenu();
-            Do("click MenuManager.Twitter", "click MenuManager.instagram_post", "wait 1");
+            Do("click MenuManager.Twitter", "click MenuManager.instagram_post", "click MenuManager.facebook_post",
+                "click MenuManager.twitter_post", "click MenuManager.google_post", "wait 1");
             Assert.Contains("open URL https://twitter.com/drasalix", output.ToString());
             Assert.Contains("open URL https://www.instagram.com/drasalix/", output.ToString());
-            Assert.Equal(500, (int)Cloud.coinsCo);
+            Assert.Equal(2000, (int)Cloud.coinsCo);
             Assert.False(Menu.instagram_share.interactable);
             Do("quit");
             Restart();
             Do("wait 10");
-            Assert.False(Menu.instagram_share.interactable);
-            Assert.True(Menu.twitter_share.interactable);
+            Assert.False(Menu.instagram_share.interactable || Menu.facebook_share.interactable || Menu.twitter_share.interactable || Menu.google_share.interactable);
         }
 
         [Fact] // J26
@@ -307,25 +324,29 @@ namespace Tests
             StartInMenu(("levelCo", 1));
             Assert.True(Active("prize_box"));
             Do("click NotificationsManager.CheckNotifications", "wait 5");
-            Assert.True(Active("WL1"));
+            Assert.True(Active("WL1") && Active("lock_screen_notification"));
             Assert.True(Active("coins_fall"));
             Do("click NotificationsManager.FirstMoney", "wait 3");
             Assert.Equal(5000, (int)Cloud.coinsCo);
-            Do("click NotificationsManager.all_close", "wait 1");
-            Assert.False(Active("WL1") || Active("prize_box"));
+            Do("click NotificationsManager.all_close", "wait 2.5");
+            Assert.False(Active("WL1") || Active("prize_box") || Active("lock_screen_notification"));
             Assert.Equal(1, PlayerPrefs.GetInt("WL1_has_played"));
         }
 
         [Fact] // J27
         public void MenuTutorialFollowsThePlayerAndEndsWithFireworks()
         {
-            StartInMenu();
+            StartInMenu(("coinsCo", 1000));
             Do("click NotificationsManager.tutorial_start", "click MenuManager.main_menu_ON");
             Assert.True(Active("tutor_s1"));
             Do("click MenuManager.OpenProfile");
             Assert.True(Active("tutor_s2"));
             Do("click MenuManager.factory_class_02");
             Assert.True(Active("tutor_s3"));
+            Do("click MenuManager.BuyMyRobot");
+            Assert.True(Active("tutor_s4"));
+            Do("click PowerManager.assignSheeld", "click PowerManager.assignMagnet");
+            Assert.True(Active("tutor_s5"));
             Do("click NotificationsManager.tutorial_done_close", "wait 1");
             Assert.True(Active("fireworks_1"));
             Do("wait 4");
@@ -341,6 +362,8 @@ namespace Tests
             Do("click FBMenu.CloseFbLeaderboard", "wait 0.5", "click FBMenu.OpenFbInvite");
             Assert.False(Active("FB_leaderboard_obj"));
             Assert.True(Active("FB_invite_obj"));
+            Do("click FBMenu.CloseFbInvite", "wait 0.5");
+            Assert.False(Active("FB_invite_obj") || Active("FB_lockscreen"));
         }
 
         [Fact] // the scene's buttons: what the game turns off, hides or locks can't be pressed

@@ -35,6 +35,8 @@ namespace Tests
             Assert.True(Active("battery_help"));
             Assert.True(Get<PowerManager>().open_battery_anim.GetBool("isOn"));
             Assert.False(Get<GameManager>().GameStart);
+            Do("click PowerManager.CloseBatteryMenu", "wait 1");
+            Assert.False(Active("battery_help"));
         }
 
         [Fact] // J4
@@ -122,10 +124,10 @@ namespace Tests
                 if (game.MagnetPhis.activeSelf) break;
                 Do("wait 25");
             }
-            Do("touch Coins");
+            Do("touch CoinsBig");
             Assert.Equal(0, (int)Get<Player>().pCoins);
-            Do("wait 1");
-            Assert.Equal(1, (int)Get<Player>().pCoins);
+            Do("wait 3");
+            Assert.Equal(24, (int)Get<Player>().pCoins);
         }
 
         [Fact] // J7: a laser stops the engine, which restarts under a blinking shield that explodes drones
