@@ -50,9 +50,10 @@ namespace Host
             for (float t = 0; t < seconds - 1e-4f; t += FrameTime)
             {
                 Engine.Step(FrameTime);
-                Floor();
+                Player robot = Get<Player>();
+                Floor(robot);
                 DestroyerTouches();
-                MagnetPullTouches();
+                MagnetPullTouches(robot);
             }
         }
 
@@ -291,12 +292,12 @@ namespace Host
             for (int i = 0; i < 3; i++)
             {
                 GameObject coin = Part(room.transform, "coin", "Coins");
-                coin.transform.localPosition = new Vector3(10 + 5 * i, -2.61f, 0);
+                coin.transform.localPosition = new Vector3(10 + 5 * i, floorY, 0);
                 coin.AddComponent<Collider2D>();
             }
             Part(room.transform, "big_coin", "CoinsBig").AddComponent<Collider2D>();
             GameObject powerUp = Part(room.transform, "power_up", "Rage");
-            powerUp.transform.localPosition = new Vector3(25, -2.61f, 0);
+            powerUp.transform.localPosition = new Vector3(25, floorY, 0);
             powerUp.AddComponent<Collider2D>();
             Wire(room.AddComponent<MoveForward>());
             room.AddComponent<ObjectsManager>();
@@ -321,7 +322,7 @@ namespace Host
 
         // Unity's 2D physics where the jobs need it: no body goes below the floor, and the ground
         // collider lies under the robot.
-        static void Floor()
+        static void Floor(Player robot)
         {
             if (ground == null) return;
             foreach (Rigidbody2D body in Engine.FindAll<Rigidbody2D>())
@@ -330,7 +331,6 @@ namespace Host
                     body.transform.position = new Vector3(body.transform.position.x, floorY, body.transform.position.z);
                     if (body.velocity.y < 0) body.velocity.y = 0;
                 }
-            Player robot = Get<Player>();
             if (robot != null) ground.transform.position = new Vector3(robot.transform.position.x, floorY, 0);
         }
 
@@ -346,10 +346,9 @@ namespace Host
         }
 
         // The robot's body touches a coin that the magnet's pull brings within its reach.
-        static void MagnetPullTouches()
+        static void MagnetPullTouches(Player robot)
         {
             Magnet magnet = Get<Magnet>();
-            Player robot = Get<Player>();
             if (magnet == null || robot == null) return;
             foreach (GameObject coin in magnet.coins.ToList())
                 if (coin != null && coin.activeInHierarchy && (coin.transform.position - robot.transform.position).magnitude < bodyReach)
