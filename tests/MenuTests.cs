@@ -47,8 +47,14 @@ namespace Tests
             Do("click MenuManager.factory_class_01");
             Assert.Equal("OWNED", Text("factory_price"));
             Assert.Equal(101, (int)Get<StoreManager>().headDefIndex);
-            Do("click MenuManager.ScrDrone", "click MenuManager.factory_class_D_02");
+            Do("click MenuManager.factory_class_05");
+            Assert.Equal("GIFT L4", Text("factory_price"));
+            Assert.False(Active("factory_owned"));
+            Do("click MenuManager.ScrDrone", "click MenuManager.factory_class_D_01");
+            Assert.True(Active("factory_owned_D"));
+            Do("click MenuManager.factory_class_D_02");
             Assert.Equal("GIFT L5", Text("factory_price_D"));
+            Assert.False(Active("factory_owned_D"));
             Do("click MenuManager.ScrRobot");
             Assert.True(Active("scr_robot"));
             Assert.False(Active("scr_drone"));
@@ -179,20 +185,39 @@ namespace Tests
             Assert.Equal(5, (int)Power.battery);
         }
 
-        [Fact] // J17: one battery back each wait time
+        [Fact] // J17: one battery back each wait time, each counted once
         public void BatteriesRechargeOneEachWaitTime()
         {
-            StartInMenu(("firstTimeStart", 1), ("battery", 2));
-            PlayerPrefs.SetString("sysStringBattery", System.DateTime.Now.AddMinutes(-70).ToBinary().ToString());
+            void SpentMinutesAgo(double minutes) =>
+                PlayerPrefs.SetString("sysStringBattery", System.DateTime.Now.AddMinutes(-minutes).ToBinary().ToString());
+            StartInMenu(("firstTimeStart", 1), ("battery", 1));
+            SpentMinutesAgo(70);
             Power.UpdateBatteriesCount();
-            Assert.Equal(4, (int)Power.battery);
+            Assert.Equal(3, (int)Power.battery);
             Assert.Equal(20, (int)Power.rage_recharge_minutes);
             Do("wait 2");
             Assert.Equal("19", Text("rage_minutes"));
             Assert.Equal("58", Text("rage_seconds"));
-            PlayerPrefs.SetString("sysStringBattery", System.DateTime.Now.AddMinutes(-300).ToBinary().ToString());
+            Do("click PowerManager.OpenBatteryMenu");
+            Assert.Equal(3, (int)Power.battery);
+            Assert.Equal(3, PlayerPrefs.GetInt("battery"));
+            // the repeated check restarts the countdown with what is left
+            Do("click PowerManager.CloseBatteryMenu", "wait 200");
+            SpentMinutesAgo(29);
             Power.UpdateBatteriesCount();
+            Do("wait 2");
+            Assert.Equal("58", Text("rage_seconds"));
+            SpentMinutesAgo(30.5);
+            Do("wait 60");
+            Assert.Equal(4, (int)Power.battery);
+            // full: the countdown stops
+            SpentMinutesAgo(300);
+            Do("click PowerManager.OpenBatteryMenu");
             Assert.Equal(5, (int)Power.battery);
+            Assert.Equal("5", Text("batteries_count"));
+            string seconds = Text("rage_seconds");
+            Do("wait 2");
+            Assert.Equal(seconds, Text("rage_seconds"));
         }
 
         [Fact] // J18

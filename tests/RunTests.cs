@@ -65,6 +65,30 @@ namespace Tests
             Assert.Equal(1, PlayerPrefs.GetInt("first_run"));
         }
 
+        [Fact] // J4: a run lost during the tutorial takes none of its steps into the menu; a second life goes on with them
+        public void ALostTutorialRunLeavesItsStepsBehind()
+        {
+            void LoseWhileUsingThePowerUp()
+            {
+                Start(("first_run", 1));
+                Do("wait 10", "click MenuManager.SimulatorStart", "wait 17", "click GameManager.resumeInfoPause", "wait 18",
+                    "click GameManager.resumeInfoPause", "wait 5", "touch CoinsBig", "touch CoinsBig", "touch CoinsBig", "wait 9",
+                    "click GameManager.resumeInfoPause", "wait 5", "touch Rage", "wait 9", "click GameManager.resumeInfoPause", "wait 6");
+                Assert.Equal("RUN USING POWER UP", Text("task_text"));
+                Do("touch RobotRecycler", "wait 3");
+            }
+            LoseWhileUsingThePowerUp();
+            Do("click GameManager.AdsToRun", "wait 30");
+            Assert.Equal("ENJOY RUN", Text("task_text"));
+
+            LoseWhileUsingThePowerUp();
+            Do("click GameManager.SecondLifeClose", "wait 3", "click GameManager.EndCalculation", "wait 20");
+            Assert.True(Active("Menu_UI"));
+            Assert.Equal("RUN USING POWER UP", Text("task_text"));
+            Assert.Equal(1f, Time.timeScale);
+            Assert.False(Get<GameManager>().learn_once_help);
+        }
+
         [Fact] // J5
         public void TheRobotRunsFliesAndTheWorldSpeedsUp()
         {
@@ -191,9 +215,10 @@ namespace Tests
             var game = Get<GameManager>();
             Assert.True(Active("second_life"));
             Assert.True(game.continue_pay.interactable && game.continue_ads.interactable);
-            Do("click GameManager.PayToRun", "wait 2");
+            Do("wait 8.5", "click GameManager.PayToRun", "wait 2");
             Assert.Equal(300, (int)Get<CloudVariables>().coinsCo);
             Assert.False(Active("second_life"));
+            Assert.False(Active("ResultTab"));
             Assert.False(Get<Player>().dead);
             Do("wait 5");
             Assert.True(game.GameStart);
@@ -206,9 +231,10 @@ namespace Tests
             var game = Get<GameManager>();
             Do("touch RobotRecycler", "wait 3");
             Assert.False(game.continue_pay.interactable);
-            Do("click GameManager.AdsToRun", "wait 3");
+            Do("wait 8.5", "click GameManager.AdsToRun", "wait 3");
             Assert.Contains("ad shown", output.ToString());
             Assert.False(Get<Player>().dead);
+            Assert.False(Active("ResultTab"));
             Do("wait 6", "touch RobotRecycler", "wait 3");
             Assert.False(Active("second_life"));
             Assert.True(Active("ResultTab"));

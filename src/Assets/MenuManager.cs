@@ -63,6 +63,7 @@ public partial class MenuManager : MonoBehaviour {
 		factory_price_D.text="GIFT L5";
 		factory_name_D.text="BLUE & PINK"; 
 		packPrice=0;
+		factory_owned_D.SetActive(false);
 
 		if(cloudVariables.comp02CoGift==true){
 			BuyRobot.interactable=false;
@@ -183,6 +184,7 @@ public partial class MenuManager : MonoBehaviour {
 		tuned_price_D.text="GIFT L9";
 		tuned_name_D.text="GREEN & ORANGE";
 		packPrice=0;
+		tuned_owned_D.SetActive(false);
 	 
 		if(cloudVariables.comp05CoGift==true){
 			BuyRobot.interactable=false;
@@ -304,6 +306,7 @@ public partial class MenuManager : MonoBehaviour {
 		galaxy_price_D.text="GIFT L12";
 		galaxy_name_D.text="FIREFLY"; 
 		packPrice=0;
+		galaxy_owned_D.SetActive(false);
 
 		if(cloudVariables.comp08CoGift==true){
 			BuyRobot.interactable=false;

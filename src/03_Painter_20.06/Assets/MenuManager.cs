@@ -249,6 +249,7 @@ public partial class MenuManager : MonoBehaviour
         factory_name.text = "GREEN TECH".ToString();
 
         packPrice = 0;
+        factory_owned.SetActive(false);
 
         if (cloudVariables.head05CoGift == true && cloudVariables.body05CoGift == true && cloudVariables.wheel05CoGift == true)
         {

@@ -1122,6 +1122,8 @@ public class GameManager : MonoBehaviour
         second_life.SetActive(false);
         StopCoroutine("SecondLifeTimer");
         resumeTimePause();
+        if (!learn_once_help)
+            InvokeRepeating("UpdateLearn", 0.2f, 0.2f);
         stop_run_result = false;
         mainCamera.EndLevelOffPlay();
         mainCamera.MusicOnPlay();
@@ -1258,6 +1260,7 @@ public class GameManager : MonoBehaviour
     ////Level events when player lose
     public void EndLevelLose()
     {
+        CancelInvoke("UpdateLearn");
         StartCoroutine(EndLevelLoseCR());
     }
 
@@ -1355,6 +1358,7 @@ public class GameManager : MonoBehaviour
 
     public void PayToRun()
     {
+        StopCoroutine("SecondLifeTimer");
         close_second_life.interactable = false;
         continue_pay.interactable = false;
         continue_ads.interactable = false;
@@ -1373,6 +1377,7 @@ public class GameManager : MonoBehaviour
 
     public void AdsToRun()
     {
+        StopCoroutine("SecondLifeTimer");
         close_second_life.interactable = false;
         continue_pay.interactable = false;
         continue_ads.interactable = false;

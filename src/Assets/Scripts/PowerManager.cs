@@ -491,6 +491,7 @@ public class PowerManager : MonoBehaviour {
         got_battery.Play();
         battery_sound.Play();
         battery ++;
+        ObscuredPrefs.SetString("sysStringBattery", DateTime.Now.ToBinary().ToString());
         ObscuredPrefs.SetInt("battery", battery);
         ObscuredPrefs.Save();
         UpdateBatteriesCount();
@@ -526,9 +527,13 @@ public class PowerManager : MonoBehaviour {
         batteries_alowed = 5 - battery;
             if (batteriesEarned>batteries_alowed || batteriesEarned == batteries_alowed){
             battery += batteries_alowed;
+            batteries_count.text = battery.ToString();
+            StopRageRechargeTimer();
             }
             if (batteriesEarned<batteries_alowed){
                 battery += batteriesEarned;
+                ObscuredPrefs.SetString("sysStringBattery", oldDateBattery.AddMinutes(batteriesEarned*how_long_wait_battery).ToBinary().ToString());
+                ObscuredPrefs.SetInt("battery", battery);
                 minutes_left_battery = total_minutes_battery - (batteriesEarned*how_long_wait_battery);
                 if (minutes_left_battery == 0){
                     rage_recharge_minutes = how_long_wait_battery;
@@ -546,6 +551,7 @@ public class PowerManager : MonoBehaviour {
     public void StartRageRechargeTimer(){
     StopCoroutine("RageRechargeTimer");
     stopTimer = false;
+    rage_seconds_count = 0;
     StartCoroutine("RageRechargeTimer");
     }
 

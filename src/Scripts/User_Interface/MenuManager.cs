@@ -216,6 +216,7 @@ public partial class MenuManager : MonoBehaviour {
         galaxy_price.text = ("GIFT L12").ToString();
 		galaxy_name.text = ("GREEN TECH").ToString();
 		packPrice = 0;
+		galaxy_owned.SetActive(false);
 		if (cloudVariables.head19CoGift && cloudVariables.body19CoGift && cloudVariables.wheel19CoGift){
 			BuyRobot.interactable = false;
 			galaxy_owned.SetActive(true);

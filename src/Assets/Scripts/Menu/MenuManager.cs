@@ -251,6 +251,7 @@ public partial class MenuManager : MonoBehaviour
         tuned_name.text = ("GREEN TECH").ToString();//12
 
         packPrice = 0;
+        tuned_owned.SetActive(false);
 
         if (cloudVariables.head12CoGift == true && cloudVariables.body12CoGift == true && cloudVariables.wheel12CoGift == true)
         {
