@@ -266,7 +266,7 @@ public class GameManager : MonoBehaviour
             yield return null;
         }
         learn_0_obj.SetActive(true);
-        task_text.text = "TRY TO FLY".ToString();
+        task_text.text = "TRY TO FLY";
         yield return new WaitForSecondsRealtime(time_step_learn);
 
         startInfoPause();
@@ -285,7 +285,7 @@ public class GameManager : MonoBehaviour
             yield return null;
         }
         InvokeRepeating("UpdateLearn", 0.2f, 0.2f);
-        task_text.text = "PICK UP 70 COINS".ToString();
+        task_text.text = "PICK UP 70 COINS";
         learn_1_obj.SetActive(true);
         yield return new WaitForSecondsRealtime(time_step_learn);
         startInfoPause();
@@ -303,7 +303,7 @@ public class GameManager : MonoBehaviour
             yield return null;
         }
         learn_2 = true;
-        task_text.text = "PICK UP POWER UP".ToString();
+        task_text.text = "PICK UP POWER UP";
         learn_2_obj.SetActive(true);
         old_pu_count = (int)player.powerUp_count;
         enemiesManager.availableObjects.Clear();
@@ -324,7 +324,7 @@ public class GameManager : MonoBehaviour
             yield return null;
         }
         learn_3 = true;
-        task_text.text = "RUN USING POWER UP".ToString();
+        task_text.text = "RUN USING POWER UP";
         learn_3_obj.SetActive(true);
         enemiesManager.availableObjects.AddRange(enemiesManager.LPU2);
         yield return new WaitForSecondsRealtime(time_step_learn);
@@ -343,7 +343,7 @@ public class GameManager : MonoBehaviour
             yield return null;
         }
         learn_4 = true;
-        task_text.text = "COMPLETE LEVEL TASK".ToString();
+        task_text.text = "COMPLETE LEVEL TASK";
         learn_4_obj.SetActive(true);
         yield return new WaitForSecondsRealtime(time_step_learn);
         startInfoPause();
@@ -356,7 +356,7 @@ public class GameManager : MonoBehaviour
         ObscuredPrefs.Save();
 
         learn_5 = true;
-        task_text.text = "ENJOY RUN".ToString();
+        task_text.text = "ENJOY RUN";
         StartCoroutine(Learn5Cr());
     }
     IEnumerator Learn5Cr()
@@ -881,19 +881,19 @@ public class GameManager : MonoBehaviour
         timepause_lock_anim.Play("lockscreen_on");
         time_couner.Play("time_stop_on");
         task_text_object.SetActive(false);
-        InfoGame_counter.text = " ".ToString();
+        InfoGame_counter.text = " ";
         pauseOn = true;
         yield return new WaitForSecondsRealtime(time_step_learn);
         Time.timeScale = 0.000001f;
-        InfoGame_counter.text = "1".ToString();
+        InfoGame_counter.text = "1";
         yield return new WaitForSecondsRealtime(time_step_pause);
-        InfoGame_counter.text = "2".ToString();
+        InfoGame_counter.text = "2";
         yield return new WaitForSecondsRealtime(time_step_pause);
-        InfoGame_counter.text = "3".ToString();
+        InfoGame_counter.text = "3";
         yield return new WaitForSecondsRealtime(time_step_pause);
-        InfoGame_counter.text = "4".ToString();
+        InfoGame_counter.text = "4";
         yield return new WaitForSecondsRealtime(time_step_pause);
-        InfoGame_counter.text = "5".ToString();
+        InfoGame_counter.text = "5";
         help_in_action = false;
         player.StopAllAudio(); 
         learn_0_btn.interactable = true;
@@ -914,15 +914,15 @@ public class GameManager : MonoBehaviour
         learn_2_obj.SetActive(false);
         learn_3_obj.SetActive(false);
         learn_4_obj.SetActive(false);
-        InfoGame_counter.text = "5".ToString();
+        InfoGame_counter.text = "5";
         yield return new WaitForSecondsRealtime(time_step_pause);
-        InfoGame_counter.text = "4".ToString();
+        InfoGame_counter.text = "4";
         yield return new WaitForSecondsRealtime(time_step_pause);
-        InfoGame_counter.text = "3".ToString();
+        InfoGame_counter.text = "3";
         yield return new WaitForSecondsRealtime(time_step_pause);
-        InfoGame_counter.text = "2".ToString();
+        InfoGame_counter.text = "2";
         yield return new WaitForSecondsRealtime(time_step_pause);
-        InfoGame_counter.text = "1".ToString();
+        InfoGame_counter.text = "1";
         yield return new WaitForSecondsRealtime(time_step_pause);
         Time.timeScale = 1f;
         if ((int)player.pDist > enemiesManager.L1_cost)
@@ -963,15 +963,15 @@ public class GameManager : MonoBehaviour
         yield return new WaitForSecondsRealtime(time_step_learn);
         
         Time.timeScale = 0.000001f;
-        InfoGame_counter.text = "1".ToString();
+        InfoGame_counter.text = "1";
         yield return new WaitForSecondsRealtime(time_step_pause);
-        InfoGame_counter.text = "2".ToString();
+        InfoGame_counter.text = "2";
         yield return new WaitForSecondsRealtime(time_step_pause);
-        InfoGame_counter.text = "3".ToString();
+        InfoGame_counter.text = "3";
         yield return new WaitForSecondsRealtime(time_step_pause);
-        InfoGame_counter.text = "4".ToString();
+        InfoGame_counter.text = "4";
         yield return new WaitForSecondsRealtime(time_step_pause);
-        InfoGame_counter.text = "5".ToString();
+        InfoGame_counter.text = "5";
         player.StopAllAudio();
     }
 
@@ -982,15 +982,15 @@ public class GameManager : MonoBehaviour
     IEnumerator resumeTimePauseCr()
     {
         Game_UI_Panel.Play("run_ui_on");
-        InfoGame_counter.text = "5".ToString();
+        InfoGame_counter.text = "5";
         yield return new WaitForSecondsRealtime(time_step_pause);
-        InfoGame_counter.text = "4".ToString();
+        InfoGame_counter.text = "4";
         yield return new WaitForSecondsRealtime(time_step_pause);
-        InfoGame_counter.text = "3".ToString();
+        InfoGame_counter.text = "3";
         yield return new WaitForSecondsRealtime(time_step_pause);
-        InfoGame_counter.text = "2".ToString();
+        InfoGame_counter.text = "2";
         yield return new WaitForSecondsRealtime(time_step_pause);
-        InfoGame_counter.text = "1".ToString();
+        InfoGame_counter.text = "1";
         yield return new WaitForSecondsRealtime(time_step_pause);
         Time.timeScale = 1f;
         if ((int)player.pDist > enemiesManager.L1_cost)
@@ -1489,41 +1489,41 @@ public class GameManager : MonoBehaviour
     IEnumerator ResultAnimShow()
     {
         dist_bar.enabled = true;
-        distAchieved.text = "1010".ToString();
+        distAchieved.text = "1010";
         yield return new WaitForSecondsRealtime(0.1f);
 
-        distAchieved.text = "0101".ToString();
+        distAchieved.text = "0101";
         yield return new WaitForSecondsRealtime(0.1f);
-        distAchieved.text = "0101".ToString();
+        distAchieved.text = "0101";
         yield return new WaitForSecondsRealtime(0.1f);
-        distAchieved.text = "0111".ToString();
+        distAchieved.text = "0111";
         yield return new WaitForSecondsRealtime(0.1f);
-        distAchieved.text = "1010".ToString();
+        distAchieved.text = "1010";
         yield return new WaitForSecondsRealtime(0.1f);
-        distAchieved.text = "0101".ToString();
+        distAchieved.text = "0101";
         yield return new WaitForSecondsRealtime(0.1f);
-        distAchieved.text = "0101".ToString();
+        distAchieved.text = "0101";
         yield return new WaitForSecondsRealtime(0.1f);
-        distAchieved.text = "0111".ToString();
+        distAchieved.text = "0111";
         yield return new WaitForSecondsRealtime(0.1f);
         distAchieved.text = player.pDist.ToString();
         coins_bar.enabled = true;
-        coinsaAchieved.text = "1010".ToString();
+        coinsaAchieved.text = "1010";
         yield return new WaitForSecondsRealtime(0.1f);
 
-        coinsaAchieved.text = "0101".ToString();
+        coinsaAchieved.text = "0101";
         yield return new WaitForSecondsRealtime(0.1f);
-        coinsaAchieved.text = "0101".ToString();
+        coinsaAchieved.text = "0101";
         yield return new WaitForSecondsRealtime(0.1f);
-        coinsaAchieved.text = "0111".ToString();
+        coinsaAchieved.text = "0111";
         yield return new WaitForSecondsRealtime(0.1f);
-        coinsaAchieved.text = "1010".ToString();
+        coinsaAchieved.text = "1010";
         yield return new WaitForSecondsRealtime(0.1f);
-        coinsaAchieved.text = "0101".ToString();
+        coinsaAchieved.text = "0101";
         yield return new WaitForSecondsRealtime(0.1f);
-        coinsaAchieved.text = "0101".ToString();
+        coinsaAchieved.text = "0101";
         yield return new WaitForSecondsRealtime(0.1f);
-        coinsaAchieved.text = "0111".ToString();
+        coinsaAchieved.text = "0111";
         yield return new WaitForSecondsRealtime(0.1f);
         coinsaAchieved.text = player.pCoins.ToString();
         yield return new WaitForSecondsRealtime(0.2f);

@@ -36,55 +36,55 @@ public class Intro : MonoBehaviour
         if (randomindex == 1)
         {
             did_you_know_text.text =
-                ("You can destroy other drones with jet flame !").ToString();
+                "You can destroy other drones with jet flame !";
         }
 
         if (randomindex == 2)
         {
             did_you_know_text.text =
-                ("When shield is ON its destroying other drones !").ToString();
+                "When shield is ON its destroying other drones !";
         }
 
         if (randomindex == 3)
         {
             did_you_know_text.text =
-                ("Hack new robots and use power points to upgrade power ups !").ToString();
+                "Hack new robots and use power points to upgrade power ups !";
         }
 
         if (randomindex == 4)
         {
             did_you_know_text.text =
-                ("You can reset and re-distribute power points any time !").ToString();
+                "You can reset and re-distribute power points any time !";
         }
 
         if (randomindex == 5)
         {
             did_you_know_text.text =
-                ("After using power up you have resistance to one hit !").ToString();
+                "After using power up you have resistance to one hit !";
         }
 
         if (randomindex == 6)
         {
             did_you_know_text.text =
-                ("After activating power up you invulnerable immediately !").ToString();
+                "After activating power up you invulnerable immediately !";
         }
 
         if (randomindex == 7)
         {
             did_you_know_text.text =
-                ("Some coins could be reached only with shield ON !").ToString();
+                "Some coins could be reached only with shield ON !";
         }
 
         if (randomindex == 8)
         {
             did_you_know_text.text =
-                ("You can redesign robots of same color in My ROBOT menu !").ToString();
+                "You can redesign robots of same color in My ROBOT menu !";
         }
 
         if (randomindex == 9)
         {
             did_you_know_text.text =
-                ("Reward for daily task is HUGE !").ToString();
+                "Reward for daily task is HUGE !";
         }
     }
 }

@@ -277,9 +277,9 @@ public partial class MenuManager : MonoBehaviour {
 
 		if (robotDefIndex == 0) {
 			orange_icons.SetActive(true);
-			class_name_robot_1.text  = "ULTRA ORANGE".ToString();
-			class_name_robot_2.text  = "ULTRA ORANGE".ToString();
-			class_name_robot_3.text  = "ULTRA ORANGE".ToString();
+			class_name_robot_1.text  = "ULTRA ORANGE";
+			class_name_robot_2.text  = "ULTRA ORANGE";
+			class_name_robot_3.text  = "ULTRA ORANGE";
 			class_robot_1.sprite     = class_OR_F;
 			class_robot_2.sprite     = class_OR_T;
 			class_robot_3.sprite     = class_OR_G;
@@ -297,9 +297,9 @@ public partial class MenuManager : MonoBehaviour {
 
         if (robotDefIndex == 1 || robotDefIndex == 8 || robotDefIndex == 15) {
 			orange_icons.SetActive(true);
-			class_name_robot_1.text  = "ULTRA ORANGE".ToString();
-			class_name_robot_2.text  = "ULTRA ORANGE".ToString();
-			class_name_robot_3.text  = "ULTRA ORANGE".ToString();
+			class_name_robot_1.text  = "ULTRA ORANGE";
+			class_name_robot_2.text  = "ULTRA ORANGE";
+			class_name_robot_3.text  = "ULTRA ORANGE";
 			class_robot_1.sprite     = class_OR_F;
 			class_robot_2.sprite     = class_OR_T;
 			class_robot_3.sprite     = class_OR_G;
@@ -316,9 +316,9 @@ public partial class MenuManager : MonoBehaviour {
         }
 		if (robotDefIndex == 2 || robotDefIndex == 9 || robotDefIndex == 16) {
 			firebot_icons.SetActive(true);
-			class_name_robot_1.text  = "OLD FIREBOT".ToString();
-			class_name_robot_2.text  = "OLD FIREBOT".ToString();
-			class_name_robot_3.text  = "OLD FIREBOT".ToString();
+			class_name_robot_1.text  = "OLD FIREBOT";
+			class_name_robot_2.text  = "OLD FIREBOT";
+			class_name_robot_3.text  = "OLD FIREBOT";
 			class_robot_1.sprite     = class_FB_F;
 			class_robot_2.sprite     = class_FB_T;
 			class_robot_3.sprite     = class_FB_G;
@@ -340,9 +340,9 @@ public partial class MenuManager : MonoBehaviour {
         }
 		if (robotDefIndex == 5 || robotDefIndex == 12 || robotDefIndex == 19) {
 			green_icons.SetActive(true);
-			class_name_robot_1.text  = "GREEN TECH".ToString();
-			class_name_robot_2.text  = "GREEN TECH".ToString();
-			class_name_robot_3.text  = "GREEN TECH".ToString();
+			class_name_robot_1.text  = "GREEN TECH";
+			class_name_robot_2.text  = "GREEN TECH";
+			class_name_robot_3.text  = "GREEN TECH";
 			class_robot_1.sprite     = class_GR_F;
 			class_robot_2.sprite     = class_GR_T;
 			class_robot_3.sprite     = class_GR_G;
@@ -364,9 +364,9 @@ public partial class MenuManager : MonoBehaviour {
         }
 		if (robotDefIndex == 3 || robotDefIndex == 10 || robotDefIndex == 17) {
 			military_icons.SetActive(true);
-			class_name_robot_1.text  = "OLD MILITARY".ToString();
-			class_name_robot_2.text  = "OLD MILITARY".ToString();
-			class_name_robot_3.text  = "OLD MILITARY".ToString();
+			class_name_robot_1.text  = "OLD MILITARY";
+			class_name_robot_2.text  = "OLD MILITARY";
+			class_name_robot_3.text  = "OLD MILITARY";
 			class_robot_1.sprite     = class_MT_F;
 			class_robot_2.sprite     = class_MT_T;
 			class_robot_3.sprite     = class_MT_G;
@@ -388,9 +388,9 @@ public partial class MenuManager : MonoBehaviour {
         }
 		if (robotDefIndex == 4 || robotDefIndex == 11 || robotDefIndex == 18) {
 			pink_icons.SetActive(true);
-			class_name_robot_1.text  = "PINK MADNESS".ToString();
-			class_name_robot_2.text  = "PINK MADNESS".ToString();
-			class_name_robot_3.text  = "PINK MADNESS".ToString();
+			class_name_robot_1.text  = "PINK MADNESS";
+			class_name_robot_2.text  = "PINK MADNESS";
+			class_name_robot_3.text  = "PINK MADNESS";
 			class_robot_1.sprite     = class_PN_F;
 			class_robot_2.sprite     = class_PN_T;
 			class_robot_3.sprite     = class_PN_G;
@@ -412,9 +412,9 @@ public partial class MenuManager : MonoBehaviour {
         }
 		if (robotDefIndex == 6 || robotDefIndex == 13 || robotDefIndex == 20) {
 			black_icons.SetActive(true);
-			class_name_robot_1.text  = "BLACK MATTE".ToString();
-			class_name_robot_2.text  = "BLACK MATTE".ToString();
-			class_name_robot_3.text  = "BLACK MATTE".ToString();
+			class_name_robot_1.text  = "BLACK MATTE";
+			class_name_robot_2.text  = "BLACK MATTE";
+			class_name_robot_3.text  = "BLACK MATTE";
 			class_robot_1.sprite     = class_BM_F;
 			class_robot_2.sprite     = class_BM_T;
 			class_robot_3.sprite     = class_BM_G;
@@ -436,9 +436,9 @@ public partial class MenuManager : MonoBehaviour {
         }
 		if (robotDefIndex == 7 || robotDefIndex == 14 || robotDefIndex == 21) {
 			luxury_icons.SetActive(true);
-			class_name_robot_1.text  = "LUXURY MODEL".ToString();
-			class_name_robot_2.text  = "LUXURY MODEL".ToString();
-			class_name_robot_3.text  = "LUXURY MODEL".ToString();
+			class_name_robot_1.text  = "LUXURY MODEL";
+			class_name_robot_2.text  = "LUXURY MODEL";
+			class_name_robot_3.text  = "LUXURY MODEL";
 			class_robot_1.sprite     = class_LM_F;
 			class_robot_2.sprite     = class_LM_T;
 			class_robot_3.sprite     = class_LM_G;

@@ -73,14 +73,14 @@ public partial class MenuManager : MonoBehaviour
         packPrice =  packHeadPrice + packBodyPrice + packWheelPrice;
         factory_price.text = packPrice.ToString();
 
-        factory_name.text = "OLD MILITARY".ToString();
+        factory_name.text = "OLD MILITARY";
 
         if (packPrice == 0)
         {
             BuyRobot.interactable = false;
 
             factory_owned.SetActive(true);
-            factory_price.text = "OWNED".ToString();
+            factory_price.text = "OWNED";
 
             storeManager.headDefIndex = 103;
             ObscuredPrefs.SetInt("headDefIndex", storeManager.headDefIndex);
@@ -172,14 +172,14 @@ public partial class MenuManager : MonoBehaviour
         packPrice = packHeadPrice + packBodyPrice + packWheelPrice;
         factory_price.text = packPrice.ToString();
 
-        factory_name.text = "PINK MADNESS".ToString();
+        factory_name.text = "PINK MADNESS";
 
         if (packPrice == 0)
         {
             BuyRobot.interactable = false;
 
             factory_owned.SetActive(true);
-            factory_price.text = "OWNED".ToString();
+            factory_price.text = "OWNED";
 
             storeManager.headDefIndex = 104;
             ObscuredPrefs.SetInt("headDefIndex", storeManager.headDefIndex);
@@ -245,8 +245,8 @@ public partial class MenuManager : MonoBehaviour
             StartCoroutine(change_class_anim());
         }
 
-        factory_price.text = "GIFT L4".ToString();
-        factory_name.text = "GREEN TECH".ToString();
+        factory_price.text = "GIFT L4";
+        factory_name.text = "GREEN TECH";
 
         packPrice = 0;
         factory_owned.SetActive(false);
@@ -256,7 +256,7 @@ public partial class MenuManager : MonoBehaviour
             BuyRobot.interactable = false;
 
             factory_owned.SetActive(true);
-            factory_price.text = "OWNED".ToString();
+            factory_price.text = "OWNED";
 
             storeManager.headDefIndex = 105;
             ObscuredPrefs.SetInt("headDefIndex", storeManager.headDefIndex);
@@ -340,14 +340,14 @@ public partial class MenuManager : MonoBehaviour
 
         factory_price.text = packPrice.ToString();
 
-        factory_name.text = "BLACK MATTE".ToString();
+        factory_name.text = "BLACK MATTE";
 
         if (packPrice == 0)
         {
             BuyRobot.interactable = false;
 
             factory_owned.SetActive(true);
-            factory_price.text = "OWNED".ToString();
+            factory_price.text = "OWNED";
 
             storeManager.headDefIndex = 106;
             ObscuredPrefs.SetInt("headDefIndex", storeManager.headDefIndex);
@@ -439,14 +439,14 @@ public partial class MenuManager : MonoBehaviour
         packPrice = packHeadPrice + packBodyPrice + packWheelPrice;
         factory_price.text = packPrice.ToString();
 
-        factory_name.text = "LUXURY MODEL".ToString();
+        factory_name.text = "LUXURY MODEL";
 
         if (packPrice == 0)
         {
             BuyRobot.interactable = false;
 
             factory_owned.SetActive(true);
-            factory_price.text = "OWNED".ToString();
+            factory_price.text = "OWNED";
 
             storeManager.headDefIndex = 107;
             ObscuredPrefs.SetInt("headDefIndex", storeManager.headDefIndex);
@@ -543,14 +543,14 @@ public partial class MenuManager : MonoBehaviour
         packPrice = packHeadPrice + packBodyPrice + packWheelPrice;
         tuned_price.text = packPrice.ToString();
 
-        tuned_name.text = "ULTRA ORANGE".ToString();
+        tuned_name.text = "ULTRA ORANGE";
 
         if (packPrice == 0)
         {
             BuyRobot.interactable = false;
 
             tuned_owned.SetActive(true);
-            tuned_price.text = "OWNED".ToString();
+            tuned_price.text = "OWNED";
 
             storeManager.headDefIndex = 108;
             ObscuredPrefs.SetInt("headDefIndex", storeManager.headDefIndex);
@@ -644,7 +644,7 @@ public partial class MenuManager : MonoBehaviour
         packPrice = packHeadPrice + packBodyPrice + packWheelPrice;
         tuned_price.text = packPrice.ToString();
 
-        tuned_name.text = "OLD FIREBOT".ToString();
+        tuned_name.text = "OLD FIREBOT";
 
         /*
          * dactive PURCHASE BUTTONS OF "OLD FIREBOT" ROBOT
@@ -655,7 +655,7 @@ public partial class MenuManager : MonoBehaviour
             BuyRobot.interactable = false;
 
             tuned_owned.SetActive(true);
-            tuned_price.text = "OWNED".ToString();
+            tuned_price.text = "OWNED";
 
             storeManager.headDefIndex = 109;
             ObscuredPrefs.SetInt("headDefIndex", storeManager.headDefIndex);

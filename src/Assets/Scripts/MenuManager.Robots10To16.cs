@@ -76,13 +76,13 @@ public partial class MenuManager : MonoBehaviour
         packPrice = packHeadPrice + packBodyPrice + packWheelPrice;
 
         tuned_price.text = packPrice.ToString();
-        tuned_name.text = ("OLD MILITARY").ToString();//10
+        tuned_name.text = "OLD MILITARY";//10
 
         if (packPrice == 0)
         {
             BuyRobot.interactable = false;
             tuned_owned.SetActive(true);
-            tuned_price.text = ("OWNED").ToString();
+            tuned_price.text = "OWNED";
 
             storeManager.headDefIndex = 110;
             ObscuredPrefs.SetInt("headDefIndex", storeManager.headDefIndex);
@@ -177,13 +177,13 @@ public partial class MenuManager : MonoBehaviour
 
         tuned_price.text = packPrice.ToString();
 
-        tuned_name.text = ("PINK MADNESS").ToString();//11
+        tuned_name.text = "PINK MADNESS";//11
 
         if (packPrice == 0)
         {
             BuyRobot.interactable = false;
             tuned_owned.SetActive(true);
-            tuned_price.text = ("OWNED").ToString();
+            tuned_price.text = "OWNED";
 
             storeManager.headDefIndex = 111;//11
             ObscuredPrefs.SetInt("headDefIndex", storeManager.headDefIndex);
@@ -246,9 +246,9 @@ public partial class MenuManager : MonoBehaviour
             StartCoroutine(change_class_anim());
         }
 
-        tuned_price.text = ("GIFT L8").ToString();//GIFT
+        tuned_price.text = "GIFT L8";//GIFT
 
-        tuned_name.text = ("GREEN TECH").ToString();//12
+        tuned_name.text = "GREEN TECH";//12
 
         packPrice = 0;
         tuned_owned.SetActive(false);
@@ -257,7 +257,7 @@ public partial class MenuManager : MonoBehaviour
         {
             BuyRobot.interactable = false;
             tuned_owned.SetActive(true);
-            tuned_price.text = ("OWNED").ToString();
+            tuned_price.text = "OWNED";
 
             storeManager.headDefIndex = 112;
             ObscuredPrefs.SetInt("headDefIndex", storeManager.headDefIndex);
@@ -344,13 +344,13 @@ public partial class MenuManager : MonoBehaviour
 
         tuned_price.text = packPrice.ToString();
 
-        tuned_name.text = ("BLACK MATTE").ToString();//13
+        tuned_name.text = "BLACK MATTE";//13
 
         if (packPrice == 0)
         {
             BuyRobot.interactable = false;
             tuned_owned.SetActive(true);
-            tuned_price.text = ("OWNED").ToString();
+            tuned_price.text = "OWNED";
 
             storeManager.headDefIndex = 113;//13
             ObscuredPrefs.SetInt("headDefIndex", storeManager.headDefIndex);
@@ -445,13 +445,13 @@ public partial class MenuManager : MonoBehaviour
 
         tuned_price.text = packPrice.ToString();
 
-        tuned_name.text = ("LUXURY MODEL").ToString();//14
+        tuned_name.text = "LUXURY MODEL";//14
 
         if (packPrice == 0)
         {
             BuyRobot.interactable = false;
             tuned_owned.SetActive(true);
-            tuned_price.text = ("OWNED").ToString();
+            tuned_price.text = "OWNED";
 
             storeManager.headDefIndex = 114;//14
             ObscuredPrefs.SetInt("headDefIndex", storeManager.headDefIndex);
@@ -549,14 +549,14 @@ public partial class MenuManager : MonoBehaviour
         packPrice = packHeadPrice + packBodyPrice + packWheelPrice;
 
         galaxy_price.text = packPrice.ToString();
-        galaxy_name.text = ("ULTRA ORANGE").ToString();//15
+        galaxy_name.text = "ULTRA ORANGE";//15
 
 
         if (packPrice == 0)
         {
             BuyRobot.interactable = false;
             galaxy_owned.SetActive(true);
-            galaxy_price.text = ("OWNED").ToString();
+            galaxy_price.text = "OWNED";
 
             storeManager.headDefIndex = 115;//15
             ObscuredPrefs.SetInt("headDefIndex", storeManager.headDefIndex);
@@ -650,14 +650,14 @@ public partial class MenuManager : MonoBehaviour
         packPrice = packHeadPrice + packBodyPrice + packWheelPrice;
 
         galaxy_price.text = packPrice.ToString();
-        galaxy_name.text = ("OLD FIREBOT").ToString();//16
+        galaxy_name.text = "OLD FIREBOT";//16
 
 
         if (packPrice == 0)
         {
             BuyRobot.interactable = false;
             galaxy_owned.SetActive(true);
-            galaxy_price.text = ("OWNED").ToString();
+            galaxy_price.text = "OWNED";
 
             storeManager.headDefIndex = 116;//16
             ObscuredPrefs.SetInt("headDefIndex", storeManager.headDefIndex);

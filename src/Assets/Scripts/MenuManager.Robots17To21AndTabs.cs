@@ -63,11 +63,11 @@ public partial class MenuManager : MonoBehaviour {
 
         packPrice = packHeadPrice + packBodyPrice + packWheelPrice;
 		galaxy_price.text = packPrice.ToString();
-		galaxy_name.text = ("OLD MILITARY").ToString();
+		galaxy_name.text = "OLD MILITARY";
 		if (packPrice==0){
 			BuyRobot.interactable = false;
 			galaxy_owned.SetActive(true);
-			galaxy_price.text = ("OWNED").ToString();
+			galaxy_price.text = "OWNED";
 
 			storeManager.headDefIndex = 117;
 			ObscuredPrefs.SetInt("headDefIndex", (int)storeManager.headDefIndex);
@@ -158,11 +158,11 @@ public partial class MenuManager : MonoBehaviour {
 
         packPrice = packHeadPrice + packBodyPrice + packWheelPrice;
 		galaxy_price.text = packPrice.ToString();
-		galaxy_name.text = ("PINK MADNESS").ToString();
+		galaxy_name.text = "PINK MADNESS";
 		if (packPrice==0){
 			BuyRobot.interactable = false;
 			galaxy_owned.SetActive(true);
-			galaxy_price.text = ("OWNED").ToString();
+			galaxy_price.text = "OWNED";
 
 			storeManager.headDefIndex = 118;
 			ObscuredPrefs.SetInt("headDefIndex", (int)storeManager.headDefIndex);
@@ -213,14 +213,14 @@ public partial class MenuManager : MonoBehaviour {
             StartCoroutine(change_class_anim());
         }
 
-        galaxy_price.text = ("GIFT L12").ToString();
-		galaxy_name.text = ("GREEN TECH").ToString();
+        galaxy_price.text = "GIFT L12";
+		galaxy_name.text = "GREEN TECH";
 		packPrice = 0;
 		galaxy_owned.SetActive(false);
 		if (cloudVariables.head19CoGift && cloudVariables.body19CoGift && cloudVariables.wheel19CoGift){
 			BuyRobot.interactable = false;
 			galaxy_owned.SetActive(true);
-			galaxy_price.text = ("OWNED").ToString();
+			galaxy_price.text = "OWNED";
 
 			storeManager.headDefIndex = 119;
 			ObscuredPrefs.SetInt("headDefIndex", (int)storeManager.headDefIndex);
@@ -294,11 +294,11 @@ public partial class MenuManager : MonoBehaviour {
 
         packPrice = packHeadPrice + packBodyPrice + packWheelPrice;
 		galaxy_price.text = packPrice.ToString();
-		galaxy_name.text = ("BLACK MATTE").ToString();
+		galaxy_name.text = "BLACK MATTE";
 		if (packPrice==0){
 			BuyRobot.interactable = false;
 			galaxy_owned.SetActive(true);
-			galaxy_price.text = ("OWNED").ToString();
+			galaxy_price.text = "OWNED";
 
 			storeManager.headDefIndex = 120;
 			ObscuredPrefs.SetInt("headDefIndex", (int)storeManager.headDefIndex);
@@ -377,11 +377,11 @@ public partial class MenuManager : MonoBehaviour {
 
         packPrice = packHeadPrice + packBodyPrice + packWheelPrice;
 		galaxy_price.text = packPrice.ToString();
-		galaxy_name.text = ("LUXURY MODEL").ToString();
+		galaxy_name.text = "LUXURY MODEL";
 		if (packPrice==0){
 			BuyRobot.interactable = false;
 			galaxy_owned.SetActive(true);
-			galaxy_price.text = ("OWNED").ToString();
+			galaxy_price.text = "OWNED";
 
 			storeManager.headDefIndex = 121;
 			ObscuredPrefs.SetInt("headDefIndex", (int)storeManager.headDefIndex);
