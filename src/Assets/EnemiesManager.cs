@@ -177,7 +177,7 @@ public class EnemiesManager : MonoBehaviour
             
             em_respownPoint = em_respownPoint + (objWidth/2 + objWidthOld/2);
             em_spawningpos = new Vector3(em_respownPoint+randomX,randomY,0);
-            obj = Instantiate(obj,em_spawningpos,Quaternion.identity) as GameObject;
+            obj = Instantiate(obj,em_spawningpos,Quaternion.identity);
             objWidthOld = objWidth;
         }
     }

@@ -11,7 +11,7 @@ public class FlameHit : MonoBehaviour
         }
     }
 
-    void FlameHitReward(Collider2D laserCollider) {
+    void FlameHitReward(Collider2D droneCollider) {
         player.HitDroneReward();
     }
 }

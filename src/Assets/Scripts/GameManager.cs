@@ -1052,9 +1052,9 @@ public class GameManager : MonoBehaviour
     ////FadeOn and OffUI
     public void FadeOn()
     {
-        StartCoroutine(FadeOnRC());
+        StartCoroutine(FadeOnCR());
     }
-    IEnumerator FadeOnRC()
+    IEnumerator FadeOnCR()
     {
         fadeObj.SetActive(true);
         fade.Play("fade_on");
@@ -1063,9 +1063,9 @@ public class GameManager : MonoBehaviour
 
     public void FadeOff()
     {
-        StartCoroutine(FadeOffRC());
+        StartCoroutine(FadeOffCR());
     }
-    IEnumerator FadeOffRC()
+    IEnumerator FadeOffCR()
     {
         fadeObj.SetActive(true);
         fade.Play("fade_off");

@@ -3,7 +3,6 @@ using UnityEngine;
 
 public class Magnet : MonoBehaviour
 {
-    private GameObject coin;
     public Transform target;
     public List<GameObject> coins;
     public float coinSpeed = 70f;
@@ -15,8 +14,7 @@ public class Magnet : MonoBehaviour
         {
             if (collider.gameObject.tag == "Coins" || collider.gameObject.tag == "CoinsBig")
             {
-                coin = (collider.gameObject);
-                coins.Add(coin);
+                coins.Add(collider.gameObject);
             }
         }
     }

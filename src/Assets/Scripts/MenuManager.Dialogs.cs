@@ -51,10 +51,10 @@ public partial class MenuManager : MonoBehaviour
 
     public void AddMoney500_level()
     {
-        StartCoroutine(AddMoney500());
+        StartCoroutine(AddMoney500CR());
     }
 
-    IEnumerator AddMoney500()
+    IEnumerator AddMoney500CR()
     {
         yield return new WaitForSeconds(0.5f);
 

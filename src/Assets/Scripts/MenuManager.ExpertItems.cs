@@ -467,7 +467,7 @@ public partial class MenuManager : MonoBehaviour {
         }
 
 		StartCoroutine (start_noise_anim());
-		StartCoroutine (postData ());
+		StartCoroutine (bank_labels_anim ());
 
         notificationsManager.daily_done_obj.SetActive (false);
 		notificationsManager.unspent_points_obj.SetActive (false);

@@ -121,7 +121,7 @@ public partial class MenuManager : MonoBehaviour
 		extra_menu_anim.Play("extra_menu_on");
 
 	}
-    IEnumerator postData()
+    IEnumerator bank_labels_anim()
     {
 		coinsBankLabel.text = string.Empty;
 		distBankLabel.text = string.Empty;

@@ -621,25 +621,25 @@ public void ScrDrone() {
 		if (twitter_active) {
 			twitter_share.interactable = false;
 			cloudVariables.twCo = true;
-			StartCoroutine (AddMoney500());
+			StartCoroutine (AddMoney500CR());
 		}
 
 		if (facebook_active) {
 			facebook_share.interactable = false;
 			cloudVariables.fbCo = true;
-			StartCoroutine (AddMoney500());
+			StartCoroutine (AddMoney500CR());
 		}
 
         if (google_active) {
             google_share.interactable = false;
 			cloudVariables.gpCo = true;
-			StartCoroutine (AddMoney500());
+			StartCoroutine (AddMoney500CR());
 		}
 
         if (instagram_active) {
 			instagram_share.interactable = false;
 			cloudVariables.inCo = true;
-			StartCoroutine (AddMoney500());
+			StartCoroutine (AddMoney500CR());
         }
     }
 ///////==========cloud save social network==============

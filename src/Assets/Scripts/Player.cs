@@ -305,17 +305,17 @@ public class Player : MonoBehaviour
 
 	public void SheeldGen()
 	{
-		float x;
-		float y = 0f;
-		float z = 20f;
-		float r=0;
+		float y;
+		float z = 0f;
+		float angle = 20f;
+		float x=0;
 		for (int i = 0; i < (segments + 1); i++)
 		{
-			r = Mathf.Sin(Mathf.Deg2Rad * z) * xradius;
-			x = Mathf.Cos(Mathf.Deg2Rad * z) * yradius;
+			x = Mathf.Sin(Mathf.Deg2Rad * angle) * xradius;
+			y = Mathf.Cos(Mathf.Deg2Rad * angle) * yradius;
 
-			sheeld.SetPosition(i, new Vector3(r, x, y));
-			z += (360f / segments);
+			sheeld.SetPosition(i, new Vector3(x, y, z));
+			angle += (360f / segments);
 		}
 	}
 
