@@ -109,36 +109,36 @@ public class EnemiesManager : MonoBehaviour
         {
                    
         
-        if ((int)player.pDist > L1_cost && boolL1) {
+        if (player.pDist > L1_cost && boolL1) {
             Time.timeScale = 1.1f;
             availableObjects.AddRange(L1);
             
             boolL1 = false;
         }
-        if ((int)player.pDist > L2_cost && boolL2) {
+        if (player.pDist > L2_cost && boolL2) {
             Time.timeScale = 1.2f;
             availableObjects.AddRange(L2);            
             boolL2 = false;
         }
-        if ((int)player.pDist > L3_cost && boolL3) {
+        if (player.pDist > L3_cost && boolL3) {
             Time.timeScale = 1.3f;
             availableObjects.AddRange(L3);            
              boolL3 = false;
         }
-        if ((int)player.pDist > L4_cost && boolL4) {
+        if (player.pDist > L4_cost && boolL4) {
             Time.timeScale = 1.4f;
             availableObjects.AddRange(L4);            
              boolL4 = false;
         }
-        if ((int)player.pDist > L5_cost && boolL5) {
+        if (player.pDist > L5_cost && boolL5) {
              boolL5 = false;
             Time.timeScale = 1.5f;
         }
-         if ((int)player.pDist > L6_cost && boolL6) {
+         if (player.pDist > L6_cost && boolL6) {
              boolL6 = false;
             Time.timeScale = 1.6f;
         }
-         if ((int)player.pDist > L7_cost && boolL7) {
+         if (player.pDist > L7_cost && boolL7) {
              boolL7 = false;
             Time.timeScale = 1.7f;
         }

@@ -165,13 +165,13 @@ public class GameManager : MonoBehaviour
 	//Level Up events
 	public void UpdateLevelCheck()
 	{
-        if ((int)player.pDist > (int)levelManager.dist_task-1 && (int)player.pCoins > (int)levelManager.coins_task-1 && (int)player.powerUp_count > (int)levelManager.pu_task-1 && !level_is_done)
+        if (player.pDist > levelManager.dist_task-1 && player.pCoins > levelManager.coins_task-1 && player.powerUp_count > levelManager.pu_task-1 && !level_is_done)
         {
             announcement_in_action = true;
             level_is_done = true;
             EndLevelWin();
         }
-        if ((int)player.pDist > (int)levelManager.dist_task - 1 && !dist_task_ready)
+        if (player.pDist > levelManager.dist_task - 1 && !dist_task_ready)
         {
             announcement_in_action = true;
             if (!help_in_action)
@@ -183,7 +183,7 @@ public class GameManager : MonoBehaviour
             win_dist_fireworks.SetActive(true);
             StartCoroutine(StopDistWin());
         }
-        if ((int)player.pCoins > (int)levelManager.coins_task - 1 && !coins_task_ready)
+        if (player.pCoins > levelManager.coins_task - 1 && !coins_task_ready)
         {
             announcement_in_action = true;
             if (!help_in_action)
@@ -195,7 +195,7 @@ public class GameManager : MonoBehaviour
             win_coins_fireworks.SetActive(true);
             StartCoroutine(StopCoinsWin());
         }
-        if ((int)player.powerUp_count > (int)levelManager.pu_task - 1 && !pu_task_ready)
+        if (player.powerUp_count > levelManager.pu_task - 1 && !pu_task_ready)
         {
             announcement_in_action = true;
             if (!help_in_action)
@@ -236,11 +236,11 @@ public class GameManager : MonoBehaviour
     //Learn Game Mode events
     public void UpdateLearn()
 	{
-        if ((int)player.pCoins > 69 && !learn_2)
+        if (player.pCoins > 69 && !learn_2)
         {
             Learn2();
         }
-        if (old_pu_count < (int)player.powerUp_count && !learn_3 && learn_2)
+        if (old_pu_count < player.powerUp_count && !learn_3 && learn_2)
         {
             Learn3();
         }
@@ -305,7 +305,7 @@ public class GameManager : MonoBehaviour
         learn_2 = true;
         task_text.text = "PICK UP POWER UP";
         learn_2_obj.SetActive(true);
-        old_pu_count = (int)player.powerUp_count;
+        old_pu_count = player.powerUp_count;
         enemiesManager.availableObjects.Clear();
         enemiesManager.availableObjects.AddRange(enemiesManager.LPU);
         yield return new WaitForSecondsRealtime(time_step_learn);
@@ -925,19 +925,19 @@ public class GameManager : MonoBehaviour
         InfoGame_counter.text = "1";
         yield return new WaitForSecondsRealtime(time_step_pause);
         Time.timeScale = 1f;
-        if ((int)player.pDist > enemiesManager.L1_cost)
+        if (player.pDist > enemiesManager.L1_cost)
             Time.timeScale = 1.1f;
-        if ((int)player.pDist > enemiesManager.L2_cost)
+        if (player.pDist > enemiesManager.L2_cost)
             Time.timeScale = 1.2f;
-        if ((int)player.pDist > enemiesManager.L3_cost)
+        if (player.pDist > enemiesManager.L3_cost)
             Time.timeScale = 1.3f;
-        if ((int)player.pDist > enemiesManager.L4_cost)
+        if (player.pDist > enemiesManager.L4_cost)
             Time.timeScale = 1.4f;
-        if ((int)player.pDist > enemiesManager.L5_cost)
+        if (player.pDist > enemiesManager.L5_cost)
             Time.timeScale = 1.5f;
-        if ((int)player.pDist > enemiesManager.L6_cost)
+        if (player.pDist > enemiesManager.L6_cost)
             Time.timeScale = 1.6f;
-        if ((int)player.pDist > enemiesManager.L7_cost)
+        if (player.pDist > enemiesManager.L7_cost)
             Time.timeScale = 1.7f;
         pauseOn = false;
         timepause_lock_anim.Play("lockscreen_off");
@@ -993,19 +993,19 @@ public class GameManager : MonoBehaviour
         InfoGame_counter.text = "1";
         yield return new WaitForSecondsRealtime(time_step_pause);
         Time.timeScale = 1f;
-        if ((int)player.pDist > enemiesManager.L1_cost)
+        if (player.pDist > enemiesManager.L1_cost)
             Time.timeScale = 1.1f;
-        if ((int)player.pDist > enemiesManager.L2_cost)
+        if (player.pDist > enemiesManager.L2_cost)
             Time.timeScale = 1.2f;
-        if ((int)player.pDist > enemiesManager.L3_cost)
+        if (player.pDist > enemiesManager.L3_cost)
             Time.timeScale = 1.3f;
-        if ((int)player.pDist > enemiesManager.L4_cost)
+        if (player.pDist > enemiesManager.L4_cost)
             Time.timeScale = 1.4f;
-        if ((int)player.pDist > enemiesManager.L5_cost)
+        if (player.pDist > enemiesManager.L5_cost)
             Time.timeScale = 1.5f;
-        if ((int)player.pDist > enemiesManager.L6_cost)
+        if (player.pDist > enemiesManager.L6_cost)
             Time.timeScale = 1.6f;
-        if ((int)player.pDist > enemiesManager.L7_cost)
+        if (player.pDist > enemiesManager.L7_cost)
             Time.timeScale = 1.7f;
         pauseOn = false;
         timepause_lock_anim.Play("lockscreen_off");

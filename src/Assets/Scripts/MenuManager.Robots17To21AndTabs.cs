@@ -70,13 +70,13 @@ public partial class MenuManager : MonoBehaviour {
 			galaxy_price.text = "OWNED";
 
 			storeManager.headDefIndex = 117;
-			ObscuredPrefs.SetInt("headDefIndex", (int)storeManager.headDefIndex);
+			ObscuredPrefs.SetInt("headDefIndex", storeManager.headDefIndex);
 			storeManager.bodyDefIndex = 217;
-			ObscuredPrefs.SetInt("bodyDefIndex", (int)storeManager.bodyDefIndex);
+			ObscuredPrefs.SetInt("bodyDefIndex", storeManager.bodyDefIndex);
 			storeManager.wheelDefIndex = 317;
-			ObscuredPrefs.SetInt("wheelDefIndex", (int)storeManager.wheelDefIndex);
+			ObscuredPrefs.SetInt("wheelDefIndex", storeManager.wheelDefIndex);
 			robotDefIndex = 17;
-			ObscuredPrefs.SetInt("robotDefIndex", (int)robotDefIndex);
+			ObscuredPrefs.SetInt("robotDefIndex", robotDefIndex);
 		}
 		if (packPrice>1){
 			BuyRobot.interactable = true;
@@ -165,13 +165,13 @@ public partial class MenuManager : MonoBehaviour {
 			galaxy_price.text = "OWNED";
 
 			storeManager.headDefIndex = 118;
-			ObscuredPrefs.SetInt("headDefIndex", (int)storeManager.headDefIndex);
+			ObscuredPrefs.SetInt("headDefIndex", storeManager.headDefIndex);
 			storeManager.bodyDefIndex = 218;
-			ObscuredPrefs.SetInt("bodyDefIndex", (int)storeManager.bodyDefIndex);
+			ObscuredPrefs.SetInt("bodyDefIndex", storeManager.bodyDefIndex);
 			storeManager.wheelDefIndex = 318;
-			ObscuredPrefs.SetInt("wheelDefIndex", (int)storeManager.wheelDefIndex);
+			ObscuredPrefs.SetInt("wheelDefIndex", storeManager.wheelDefIndex);
 			robotDefIndex = 18;
-			ObscuredPrefs.SetInt("robotDefIndex", (int)robotDefIndex);
+			ObscuredPrefs.SetInt("robotDefIndex", robotDefIndex);
 		}
 		if (packPrice>1){
 			BuyRobot.interactable = true;
@@ -223,13 +223,13 @@ public partial class MenuManager : MonoBehaviour {
 			galaxy_price.text = "OWNED";
 
 			storeManager.headDefIndex = 119;
-			ObscuredPrefs.SetInt("headDefIndex", (int)storeManager.headDefIndex);
+			ObscuredPrefs.SetInt("headDefIndex", storeManager.headDefIndex);
 			storeManager.bodyDefIndex = 219;
-			ObscuredPrefs.SetInt("bodyDefIndex", (int)storeManager.bodyDefIndex);
+			ObscuredPrefs.SetInt("bodyDefIndex", storeManager.bodyDefIndex);
 			storeManager.wheelDefIndex = 319;
-			ObscuredPrefs.SetInt("wheelDefIndex", (int)storeManager.wheelDefIndex);
+			ObscuredPrefs.SetInt("wheelDefIndex", storeManager.wheelDefIndex);
 			robotDefIndex = 19;
-			ObscuredPrefs.SetInt("robotDefIndex", (int)robotDefIndex);
+			ObscuredPrefs.SetInt("robotDefIndex", robotDefIndex);
 		}
 		update_property();
 	}
@@ -301,13 +301,13 @@ public partial class MenuManager : MonoBehaviour {
 			galaxy_price.text = "OWNED";
 
 			storeManager.headDefIndex = 120;
-			ObscuredPrefs.SetInt("headDefIndex", (int)storeManager.headDefIndex);
+			ObscuredPrefs.SetInt("headDefIndex", storeManager.headDefIndex);
 			storeManager.bodyDefIndex = 220;
-			ObscuredPrefs.SetInt("bodyDefIndex", (int)storeManager.bodyDefIndex);
+			ObscuredPrefs.SetInt("bodyDefIndex", storeManager.bodyDefIndex);
 			storeManager.wheelDefIndex = 320;
-			ObscuredPrefs.SetInt("wheelDefIndex", (int)storeManager.wheelDefIndex);
+			ObscuredPrefs.SetInt("wheelDefIndex", storeManager.wheelDefIndex);
 			robotDefIndex = 20;
-			ObscuredPrefs.SetInt("robotDefIndex", (int)robotDefIndex);
+			ObscuredPrefs.SetInt("robotDefIndex", robotDefIndex);
 		}
 		if (packPrice>1){
 			BuyRobot.interactable = true;
@@ -384,13 +384,13 @@ public partial class MenuManager : MonoBehaviour {
 			galaxy_price.text = "OWNED";
 
 			storeManager.headDefIndex = 121;
-			ObscuredPrefs.SetInt("headDefIndex", (int)storeManager.headDefIndex);
+			ObscuredPrefs.SetInt("headDefIndex", storeManager.headDefIndex);
 			storeManager.bodyDefIndex = 221;
-			ObscuredPrefs.SetInt("bodyDefIndex", (int)storeManager.bodyDefIndex);
+			ObscuredPrefs.SetInt("bodyDefIndex", storeManager.bodyDefIndex);
 			storeManager.wheelDefIndex = 321;
-			ObscuredPrefs.SetInt("wheelDefIndex", (int)storeManager.wheelDefIndex);
+			ObscuredPrefs.SetInt("wheelDefIndex", storeManager.wheelDefIndex);
 			robotDefIndex = 21;
-			ObscuredPrefs.SetInt("robotDefIndex", (int)robotDefIndex);
+			ObscuredPrefs.SetInt("robotDefIndex", robotDefIndex);
 		}
 		if (packPrice>1){
 			BuyRobot.interactable = true;

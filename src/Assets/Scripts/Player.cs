@@ -417,7 +417,7 @@ public class Player : MonoBehaviour
 
 	public void UpdateUI()
 	{
-		coins_bar_dif = coins_bar_range - coins_bar_range  * (int)pCoins / (int)levelManager.coins_task;
+		coins_bar_dif = coins_bar_range - coins_bar_range  * pCoins / levelManager.coins_task;
 
 		coins_fill.offsetMax = new Vector2( -coins_bar_dif, 0);
 
@@ -425,7 +425,7 @@ public class Player : MonoBehaviour
 
 		//for shiled points value
 
-		pu_bar_dif = pu_bar_range - pu_bar_range  * (int)powerUp_count / (int)levelManager.pu_task;
+		pu_bar_dif = pu_bar_range - pu_bar_range  * powerUp_count / levelManager.pu_task;
 
 		pu_fill.offsetMax = new Vector2( -pu_bar_dif, 0);
 
@@ -433,7 +433,7 @@ public class Player : MonoBehaviour
 
 
 
-		dist_bar_dif = dist_bar_range - dist_bar_range  * (int)pDist / (int)levelManager.dist_task;
+		dist_bar_dif = dist_bar_range - dist_bar_range  * pDist / levelManager.dist_task;
 
 		dist_fill.offsetMax = new Vector2( -dist_bar_dif, 0);
 
@@ -451,9 +451,9 @@ public class Player : MonoBehaviour
 
 		gameManager.coinsLabel.text = pCoins + "|" + levelManager.coins_task.ToString();
 
-		if ((int)pCoins < (int)levelManager.coins_task || (int)pCoins == (int)levelManager.coins_task || overcheck_fix == false) {
+		if (pCoins < levelManager.coins_task || pCoins == levelManager.coins_task || overcheck_fix == false) {
 
-			coins_bar_dif = coins_bar_range - coins_bar_range * (int)pCoins / (int)levelManager.coins_task;
+			coins_bar_dif = coins_bar_range - coins_bar_range * pCoins / levelManager.coins_task;
 
 			if (coins_bar_dif > 0) {
 				
@@ -488,9 +488,9 @@ public class Player : MonoBehaviour
 
 		gameManager.coinsLabel.text = pCoins + "|" + levelManager.coins_task.ToString();
 
-		if ((int)pCoins < (int)levelManager.coins_task || (int)pCoins == (int)levelManager.coins_task || overcheck_fix == false) {
+		if (pCoins < levelManager.coins_task || pCoins == levelManager.coins_task || overcheck_fix == false) {
 
-			coins_bar_dif = coins_bar_range - coins_bar_range * (int)pCoins / (int)levelManager.coins_task;
+			coins_bar_dif = coins_bar_range - coins_bar_range * pCoins / levelManager.coins_task;
 
 			if (coins_bar_dif > 0) {
 
@@ -526,9 +526,9 @@ public class Player : MonoBehaviour
 
 		gameManager.coinsLabel.text = pCoins + "|" + levelManager.coins_task.ToString();
 
-		if ((int)pCoins < (int)levelManager.coins_task || (int)pCoins == (int)levelManager.coins_task || overcheck_fix == false) {
+		if (pCoins < levelManager.coins_task || pCoins == levelManager.coins_task || overcheck_fix == false) {
 
-			coins_bar_dif = coins_bar_range - coins_bar_range * (int)pCoins / (int)levelManager.coins_task;
+			coins_bar_dif = coins_bar_range - coins_bar_range * pCoins / levelManager.coins_task;
 
 			if (coins_bar_dif > 0) {
 
@@ -552,7 +552,7 @@ public class Player : MonoBehaviour
 	{
 		if (!powerInAction && !gotHit) 
 		{
-			powerUp_count = (int)powerUp_count + 1;
+			powerUp_count = powerUp_count + 1;
 
 			Destroy (rageCollider.gameObject); //Destroy the power-up after it had been collected
 
@@ -562,9 +562,9 @@ public class Player : MonoBehaviour
 
 			gameManager.puLabel.text = powerUp_count + "|" + levelManager.pu_task.ToString();
 
-			if ((int)powerUp_count < (int)levelManager.pu_task || (int)powerUp_count == (int)levelManager.pu_task)
+			if (powerUp_count < levelManager.pu_task || powerUp_count == levelManager.pu_task)
 			{ 
-				pu_bar_dif = pu_bar_range - pu_bar_range  * (int)powerUp_count / (int)levelManager.pu_task;
+				pu_bar_dif = pu_bar_range - pu_bar_range  * powerUp_count / levelManager.pu_task;
 
 				if (pu_bar_dif > 0)
 				{
@@ -596,13 +596,13 @@ public class Player : MonoBehaviour
 
 			rageCollider.gameObject.SetActive(false);
 
-			powerUp_count = (int)powerUp_count + 1;
+			powerUp_count = powerUp_count + 1;
 
 			gameManager.puLabel.text = powerUp_count + "|" + levelManager.pu_task.ToString();
 
-			if ((int)powerUp_count < (int)levelManager.pu_task || (int)powerUp_count == (int)levelManager.pu_task)
+			if (powerUp_count < levelManager.pu_task || powerUp_count == levelManager.pu_task)
 			{ 
-				pu_bar_dif = pu_bar_range - pu_bar_range  * (int)powerUp_count / (int)levelManager.pu_task;
+				pu_bar_dif = pu_bar_range - pu_bar_range  * powerUp_count / levelManager.pu_task;
 
 				if (pu_bar_dif > 0)
 				{
@@ -708,7 +708,7 @@ public class Player : MonoBehaviour
 
 		mainCamera.engine_restart = true;
 
-		yield return new WaitForSeconds ((float)restart_engine);
+		yield return new WaitForSeconds (restart_engine);
 
 		animator.SetBool ("dead", false);
 
@@ -740,7 +740,7 @@ public class Player : MonoBehaviour
 
 		gameManager.GameStart = true;
 
-		yield return new WaitForSeconds ((float)restart_engine);
+		yield return new WaitForSeconds (restart_engine);
 
 		explosion.SetActive (false);
 
@@ -879,7 +879,7 @@ public class Player : MonoBehaviour
 
 		CompanionAnim.Stop ();
 
-		yield return new WaitForSeconds ((float)restart_engine);
+		yield return new WaitForSeconds (restart_engine);
 
 		sheeld_pic.enabled = false;
 
@@ -1071,9 +1071,9 @@ public class Player : MonoBehaviour
 	{
 		gameManager.distLabel.text = pDist + "|" + levelManager.dist_task.ToString();
 
-		if ((int)pDist < (int)levelManager.dist_task || (int)pDist == (int)levelManager.dist_task) 
+		if (pDist < levelManager.dist_task || pDist == levelManager.dist_task) 
 		{ 
-			dist_bar_dif = dist_bar_range - dist_bar_range * (int)pDist / (int)levelManager.dist_task;
+			dist_bar_dif = dist_bar_range - dist_bar_range * pDist / levelManager.dist_task;
 
 			if (dist_bar_dif > 0) 
 			{ 
@@ -1116,7 +1116,7 @@ public class Player : MonoBehaviour
 			{
 				Vector2 newVelocity = rigibody2D.velocity; //Rigibody component 2D velocity component, it holds eтhe information about the physical speed of the player
 
-				newVelocity.x = (float)forwardMovementSpeed * 1.15f; //Horizontal 2D vector component is requeired to make the player run 
+				newVelocity.x = forwardMovementSpeed * 1.15f; //Horizontal 2D vector component is requeired to make the player run 
 
 				rigibody2D.velocity = newVelocity; //Sets the Horizontal 2D vector component to the rigibody2D.velocity component
 			}

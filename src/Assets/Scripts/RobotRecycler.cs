@@ -28,11 +28,11 @@ public class RobotRecycler : MonoBehaviour {
     void SpeedFix() {
         if (playerClose && chaseMode && gameManager.learn_once_help == true)
             recyclermovement = 0.25f;
-        if ((int)player.pDist > enemiesManager.L2_cost && playerClose == false && slowDown == false && speedUp == false && gameManager.learn_once_help == true)
+        if (player.pDist > enemiesManager.L2_cost && playerClose == false && slowDown == false && speedUp == false && gameManager.learn_once_help == true)
             recyclermovement = 0.3f;
-        if ((int)player.pDist > enemiesManager.L3_cost && playerClose == false && slowDown == false && speedUp == false && gameManager.learn_once_help == true)
+        if (player.pDist > enemiesManager.L3_cost && playerClose == false && slowDown == false && speedUp == false && gameManager.learn_once_help == true)
             recyclermovement = 0.4f;
-        if ((int)player.pDist > enemiesManager.L4_cost && playerClose == false && slowDown == false && speedUp == false && gameManager.learn_once_help == true)
+        if (player.pDist > enemiesManager.L4_cost && playerClose == false && slowDown == false && speedUp == false && gameManager.learn_once_help == true)
             recyclermovement = 0.5f;
     }
 
