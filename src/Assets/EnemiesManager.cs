@@ -62,7 +62,7 @@ public class EnemiesManager : MonoBehaviour
     public float em_respownDistance;
     public float em_respownPoint;
 
-    int em_randomRoomIndex;
+    int em_randomObjectIndex;
     public Transform em_player_tr;
     GameObject em_obj;
     Vector3 em_spawningpos;
@@ -148,16 +148,16 @@ public class EnemiesManager : MonoBehaviour
     void AddEnemy(){
         if (em_player_tr.position.x + em_respownDistance > em_respownPoint )
         {
-            previous_index = em_randomRoomIndex;
+            previous_index = em_randomObjectIndex;
             
-            em_randomRoomIndex = UnityEngine.Random.Range(0,availableObjects.Count);
+            em_randomObjectIndex = UnityEngine.Random.Range(0,availableObjects.Count);
 
-            if(previous_index == em_randomRoomIndex)
-                em_randomRoomIndex = UnityEngine.Random.Range(0,availableObjects.Count);
+            if(previous_index == em_randomObjectIndex)
+                em_randomObjectIndex = UnityEngine.Random.Range(0,availableObjects.Count);
 
 
             
-            obj = availableObjects[em_randomRoomIndex];
+            obj = availableObjects[em_randomObjectIndex];
             if (obj.tag == "Active")
             {
                 objectsMinY = 0f;
