@@ -62,6 +62,20 @@ namespace Tests
             Assert.False(Active("DlgProfile"));
         }
 
+        [Fact] // J13: a gift robot not yet earned shows no owned mark left by the robot chosen before it
+        public void GiftRobotsOfTheTunedAndGalaxyClassesAreNotShownOwned()
+        {
+            StartInMenu(("levelCo", 12), ("head10Co", 1), ("body10Co", 1), ("wheel10Co", 1), ("head17Co", 1), ("body17Co", 1), ("wheel17Co", 1));
+            Do("click MenuManager.OpenProfile", "click MenuManager.open_tuned_class", "click MenuManager.tuned_class_10");
+            Assert.True(Active("tuned_owned"));
+            Do("click MenuManager.tuned_class_12");
+            Assert.False(Active("tuned_owned"));
+            Do("click MenuManager.open_galaxy_class", "click MenuManager.galaxy_class_17");
+            Assert.True(Active("galaxy_owned"));
+            Do("click MenuManager.galaxy_class_19");
+            Assert.False(Active("galaxy_owned"));
+        }
+
         [Fact] // J13: the drone tab opens the class page of the chosen drone
         public void TheDroneTabOpensTheChosenDronesClassPage()
         {

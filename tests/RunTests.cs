@@ -55,8 +55,9 @@ namespace Tests
             Assert.Equal("PICK UP 70 COINS", Text("task_text"));
             Do("wait 6", "click GameManager.resumeInfoPause", "wait 5", "touch CoinsBig", "touch CoinsBig", "touch CoinsBig", "wait 3");
             Assert.Equal("PICK UP POWER UP", Text("task_text"));
-            Do("wait 6", "click GameManager.resumeInfoPause", "wait 5", "touch Rage", "wait 3");
+            Do("wait 6", "click GameManager.resumeInfoPause", "wait 6", "touch Rage", "click GameManager.PauseGame", "wait 2", "click GameManager.ResumeGame", "wait 6");
             Assert.Equal("RUN USING POWER UP", Text("task_text"));
+            Assert.Equal(2, Get<EnemiesManager>().availableObjects.Count); // the step taken once, though the pause held it
             Do("wait 6", "click GameManager.resumeInfoPause", "wait 30");
             Assert.Equal("ENJOY RUN", Text("task_text"));
             Do("wait 6", "click GameManager.resumeInfoPause", "wait 10");
@@ -114,6 +115,15 @@ namespace Tests
             Assert.True((Get<Companion>().transform.position - robot.transform.position).magnitude < 3);
             Assert.True(Get<RobotRecycler>().transform.position.x > -31);
             Assert.True(Active("speed_up"));
+            var recycler = Get<RobotRecycler>();
+            foreach (int fps in new[] { 30, 60 }) // the chase and the world keep their speed on a slower or faster device
+            {
+                var room = Scenes.Spawned.First(o => o.name.StartsWith("room_")).GetComponent<MoveForward>();
+                float start = recycler.transform.position.x, roomStart = room.transform.position.x;
+                for (int frame = 0; frame < fps / 2; frame++) Engine.Step(1f / fps);
+                Assert.Equal(recycler.recyclermovement * 30, recycler.transform.position.x - start, 0.01f);
+                Assert.Equal(room.objMovement * 30, room.transform.position.x - roomStart, 0.01f);
+            }
         }
 
         [Fact] // J6

@@ -13,6 +13,7 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float unscaledTime { get; internal set; }
         public static float deltaTime { get; internal set; }
+        public static float unscaledDeltaTime { get; internal set; }
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1f;
     }
@@ -207,6 +208,7 @@ namespace UnityEngine
             frame++;
             float scaled = dt * Time.timeScale;
             Time.unscaledTime += dt;
+            Time.unscaledDeltaTime = dt;
             Time.time += scaled;
 
             foreach (MonoBehaviour b in behaviours.ToList())

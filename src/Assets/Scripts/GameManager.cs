@@ -236,6 +236,8 @@ public class GameManager : MonoBehaviour
     //Learn Game Mode events
     public void UpdateLearn()
 	{
+        if (active_pause)
+            return;
         if (player.pCoins > 69 && !learn_2)
         {
             Learn2();

@@ -24,7 +24,7 @@ public class LaserScript : MonoBehaviour
     {
         if (Time.timeScale > 1f)
         {
-            tr.position = new Vector2(tr.position.x + movement / 10, tr.position.y + Mathf.Sin(Time.time * speed) * floatSpan / 10);
+            tr.position = new Vector2(tr.position.x + movement / 10 * Time.unscaledDeltaTime * 60, tr.position.y + Mathf.Sin(Time.time * speed) * floatSpan / 10 * Time.unscaledDeltaTime * 60);
             timeUntilNextToggle -= Time.deltaTime;
 
             if (timeUntilNextToggle <= 0)

@@ -193,7 +193,7 @@ public class LevelManager : MonoBehaviour
 
             int r = Random.Range(0, levelBackgrounds.Count);
  
-            int x = r;
+            int x = levelBackgrounds.IndexOf(LevelIcon.sprite);
             if (r == x)
                 r = Random.Range(0, levelBackgrounds.Count);
 

@@ -9,7 +9,7 @@ public class MoveForward : MonoBehaviour
     { 
         if (Time.timeScale > 1)
         {
-            trMovingObj.position = new Vector2(trMovingObj.position.x + objMovement, trMovingObj.position.y);
+            trMovingObj.position = new Vector2(trMovingObj.position.x + objMovement * Time.unscaledDeltaTime * 60, trMovingObj.position.y);
         }
     }
 }

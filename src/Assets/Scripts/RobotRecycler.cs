@@ -105,7 +105,7 @@ public class RobotRecycler : MonoBehaviour {
         if (gameManager.pauseOn == false && stopChase == false) {
             distance = (targetRecycler.position - trRecycler.position).magnitude;
             if (startFollow)
-                trRecycler.position = new Vector2(trRecycler.position.x + recyclermovement, trRecycler.position.y);
+                trRecycler.position = new Vector2(trRecycler.position.x + recyclermovement * Time.unscaledDeltaTime * 60, trRecycler.position.y); // recyclermovement is the distance of one frame at 60 fps
             if (distance < 55)
                 playerClose = true;
             else
